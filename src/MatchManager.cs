@@ -74,7 +74,7 @@ public class MatchManager : MonoBehaviour
       if(SceneManager.GetSceneByName("Match").isLoaded)
       {
         fadeInProgress = true;
-        GameManager.instance.FadeOut(true);
+        GameManager.instance.StartCoroutine(GameManager.instance.FadeOut(true));
       }
     }
   }

@@ -26,9 +26,9 @@ public class PelotaLanzada : MonoBehaviour {
 		
 		// While the shot is still being set up, played or judged, collisions must not cut the
 		// forces.
-		if (PorteroManager.instance.state == PorteroManager.Estado.ESPERANDO_PARA_TIRAR 
-			|| PorteroManager.instance.state == PorteroManager.Estado.ANIMACION_CHUTE
-			|| PorteroManager.instance.state == PorteroManager.Estado.EVALUANDO_PARADA){
+		if (PorteroManager.instance.state == PorteroManager.st_PREPARACION 
+			|| PorteroManager.instance.state == PorteroManager.st_CHUTE
+			|| PorteroManager.instance.state == PorteroManager.st_LIMPIAR_CAMPO){
 
 			return;
 		}

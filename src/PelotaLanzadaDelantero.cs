@@ -61,8 +61,8 @@ public class PelotaLanzadaDelantero : MonoBehaviour {
 					StartCoroutine (EndTurnWithoutDestroy ());
 				}
 				
-				if (DelanteroManager.instance.state == DelanteroManager.Estado.FINALIZA_RONDA
-					|| DelanteroManager.instance.state == DelanteroManager.Estado.ESPERANDO_TIRO) {
+				if (DelanteroManager.instance.state == DelanteroManager.st_CARGA_ESCENA_PORTERO
+					|| DelanteroManager.instance.state == DelanteroManager.st_PREPARAR_CHUTE) {
 					
 					Destroy (this.gameObject);
 				}
@@ -130,8 +130,8 @@ public class PelotaLanzadaDelantero : MonoBehaviour {
 		
 		
 		// Hits during aiming or the kick animation do not end the shot.
-		if (DelanteroManager.instance.state == DelanteroManager.Estado.CONTROLANDO_TRAYECTORIA 
-			|| DelanteroManager.instance.state == DelanteroManager.Estado.ANIMACION_TIRO) {
+		if (DelanteroManager.instance.state == DelanteroManager.st_APUNTAR 
+			|| DelanteroManager.instance.state == DelanteroManager.st_PREPARAR_CHUTE) {
 			
 			return;
 		}
@@ -264,7 +264,7 @@ public class PelotaLanzadaDelantero : MonoBehaviour {
 				
 				DelanteroManager.instance.RecolocarPortero ();
 				
-				DelanteroManager.instance.state = DelanteroManager.Estado.COMIENZA_MODO_TRAINING;
+				DelanteroManager.instance.state = DelanteroManager.st_LIMPIAR_CAMPO;
 			} else {
 				
 				DelanteroManager.numeroDeRonda = 0;
@@ -273,9 +273,9 @@ public class PelotaLanzadaDelantero : MonoBehaviour {
 				
 				if (DelanteroManager.instance.numRonda > 1) {
 					
-					DelanteroManager.instance.state = DelanteroManager.Estado.FIN_JUEGO;
+					DelanteroManager.instance.state = DelanteroManager.st_MOSTRAR_RECORDS;
 				} else {
-					DelanteroManager.instance.state = DelanteroManager.Estado.COMIENZA_MODO_TRAINING;
+					DelanteroManager.instance.state = DelanteroManager.st_LIMPIAR_CAMPO;
 					
 				}
 				

@@ -26,9 +26,9 @@ public class PelotaLanzadaPortera : MonoBehaviour{
 	
 	void OnCollisionEnter (Collision other){
 
-		if (PorteroManager.instance.state == PorteroManager.Estado.ESPERANDO_PARA_TIRAR 
-			|| PorteroManager.instance.state == PorteroManager.Estado.ANIMACION_CHUTE
-			|| PorteroManager.instance.state == PorteroManager.Estado.EVALUANDO_PARADA){
+		if (PorteroManager.instance.state == PorteroManager.st_PREPARACION 
+			|| PorteroManager.instance.state == PorteroManager.st_CHUTE
+			|| PorteroManager.instance.state == PorteroManager.st_LIMPIAR_CAMPO){
 			
 			return;
 		}
