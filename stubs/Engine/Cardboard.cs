@@ -37,10 +37,10 @@ public class Cardboard
 	}
 }
 
-/// <summary>On the rig's Head: turns it to the head pose every frame.</summary>
+/// <summary>On the rig's Head: turns it to the head pose at the end of every frame.</summary>
 public class CardboardHead : MonoBehaviour
 {
-	void Update()
+	void LateUpdate()
 	{
 		transform.localRotation = Cardboard.SDK.HeadPose.Orientation;
 	}

@@ -29,7 +29,7 @@ static class Play
 	public static void Press(this GameSession session, string button)
 	{
 		session.Look(button);
-		session.Wait(1.5f);
+		session.Wait(2f);
 	}
 
 	public static void NoExceptions()
