@@ -174,7 +174,8 @@ public class GameSession
 			BoxCollider collider = go.GetComponent<BoxCollider>();
 			if (go.GetComponent<UIButton>() != null && go.activeInHierarchy && collider != null && collider.enabled)
 			{
-				s.AppendLine("button on: " + Runtime.GetPath(go));
+				Transform lockImage = go.transform.Find("Lock");
+				s.AppendLine("button on: " + Runtime.GetPath(go) + (lockImage != null && lockImage.gameObject.activeSelf ? " (locked)" : ""));
 			}
 		}
 		if (MainMenuManager.instance != null) s.AppendLine("MainMenuManager state: " + MainMenuManager.instance.state);
