@@ -16,6 +16,9 @@ static partial class Scenes
 			case "boot": Boot(); break;
 			case "MainMenu": MainMenu(); break;
 			case "Torneos": Torneos(); break;
+			case "Match": Match(); break;
+			case "Training": Venue("TrainingPitch"); break;
+			case "Stadium": Venue("StadiumStands"); break;
 		}
 	}
 
@@ -50,6 +53,9 @@ static partial class Scenes
 		GameObject timerCanvas = Build.Obj("TimerCanvas", canvasHead.transform, new Vector3(0f, 0f, 0.5f));
 		Build.Picture("Timer", timerCanvas.transform);
 		timerCanvas.SetActive(false);
+		GameObject esperar = Build.Obj("PanelEsperar", canvasHead.transform, new Vector3(0f, 0f, 0.5f));
+		Build.Picture("Timer", esperar.transform);
+		esperar.SetActive(false);
 
 		GameObject fade = Build.Obj("LoadingFade", head.transform, new Vector3(0f, 0f, 1f));
 		CanvasGroup loadingFade = fade.AddComponent<CanvasGroup>();
