@@ -425,13 +425,13 @@ public class TournamentManager : MonoBehaviour {
 
                 // Actualizamos el numero de torneos desbloqueados
                 // para cargar el siguiente en el ultimo partido del torneo
-                if(GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Penalty) {
-                    // Runs whenever the last match ends without a tie, whether it was won or lost,
-                    // and before CargaSiguientePartido chooses the next tournament. The new value
-                    // is also saved to PlayerPrefs so it survives a restart.
+                if(!debeRejugar && GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Penalty) {
+                    // Runs only when the last match is won, before CargaSiguientePartido chooses
+                    // the next tournament. The new value is also saved to PlayerPrefs so it
+                    // survives a restart.
                     ++GameManager.instance.ultimoTorneoOfflineDesbloqueadoPenalty;
                     PlayerPrefs.SetInt("UltimoTorneoOfflineDesbloqueado_Penalty", GameManager.instance.ultimoTorneoOfflineDesbloqueadoPenalty);
-                } else if(GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Freekicks) {
+                } else if(!debeRejugar && GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Freekicks) {
                     ++GameManager.instance.ultimoTorneoOfflineDesbloqueadoFreekicks;
                     PlayerPrefs.SetInt("UltimoTorneoOfflineDesbloqueado_Freekicks", GameManager.instance.ultimoTorneoOfflineDesbloqueadoFreekicks);
                 }

@@ -22,6 +22,11 @@ static partial class Scenes
 		match.canvasFelicidadesTorneos = CongratsWindow();
 
 		Box("Cesped", null, new Vector3(0f, -0.1f, 0f), new Vector3(80f, 0.2f, 80f), 0, false);
+		Box("FueraDelCampo", null, new Vector3(0f, -5f, 0f), new Vector3(400f, 9f, 400f), CapaFuera, true);
+		foreach (Vector3 lado in new[] { Vector3.right, Vector3.left, Vector3.forward, Vector3.back })
+		{
+			Box("Banda", null, lado * 39f + Vector3.up * 15f, new Vector3(2f + Mathf.Abs(lado.z) * 78f, 30f, 2f + Mathf.Abs(lado.x) * 78f), CapaFuera, true);
+		}
 		BarreraManager barrera = Wall();
 
 		match.goalkeeperMode = Build.Obj("GoalkeeperMode", null);
@@ -88,9 +93,9 @@ static partial class Scenes
 		Box("RedIzquierda", red, new Vector3(-3.7f, 1.3f, back), new Vector3(0.1f, 2.6f, 2f), CapaRed, false);
 		Box("RedDerecha", red, new Vector3(3.7f, 1.3f, back), new Vector3(0.1f, 2.6f, 2f), CapaRed, false);
 		Box("RedTecho", red, new Vector3(0f, 2.6f, back), new Vector3(7.4f, 0.1f, 2f), CapaRed, false);
-		Box("FueraIzquierda", porteria, new Vector3(-9.8f, 3f, 1.6f * back), new Vector3(12f, 6f, 3f), CapaFuera, true);
-		Box("FueraDerecha", porteria, new Vector3(9.8f, 3f, 1.6f * back), new Vector3(12f, 6f, 3f), CapaFuera, true);
-		Box("FueraArriba", porteria, new Vector3(0f, 5.4f, 1.6f * back), new Vector3(7.6f, 5.5f, 3f), CapaFuera, true);
+		Box("FueraIzquierda", porteria, new Vector3(-21.9f, 15f, 15f * back), new Vector3(36f, 30f, 30f), CapaFuera, true);
+		Box("FueraDerecha", porteria, new Vector3(21.9f, 15f, 15f * back), new Vector3(36f, 30f, 30f), CapaFuera, true);
+		Box("FueraArriba", porteria, new Vector3(0f, 16.4f, 15f * back), new Vector3(7.6f, 27.5f, 30f), CapaFuera, true);
 		return porteria;
 	}
 

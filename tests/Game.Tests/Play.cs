@@ -25,11 +25,14 @@ static class Play
 		return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".prefs");
 	}
 
-	/// <summary>Looks at a button long enough for its dwell timer to run out.</summary>
+	/// <summary>
+	/// Looks at a button long enough for its dwell timer to run out, also in the slow motion that
+	/// a goalkeeper kick leaves behind.
+	/// </summary>
 	public static void Press(this GameSession session, string button)
 	{
 		session.Look(button);
-		session.Wait(2f);
+		session.Wait(3f);
 	}
 
 	public static void NoExceptions()
