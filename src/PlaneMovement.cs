@@ -9,6 +9,7 @@ public class PlaneMovement : MonoBehaviour {
     void Start()
     {
         quatOriginal = gameObject.transform.rotation;
+        xPosOriginal = gameObject.transform.position.x;
     }
 	// Update is called once per frame
 	void Update ()
