@@ -224,7 +224,8 @@ static partial class Scenes
 			PathLabel(records.transform, path);
 		}
 		Build.Obj("Particle_confeti", records.transform);
-		Build.Button("AcceptButton", records.transform.Find("RecordsWindow"), new Vector3(0f, -0.6f, 0f), "Text", 0.8f, 0.3f);
+		GameObject accept = Build.Button("AcceptButton", records.transform.Find("RecordsWindow"), new Vector3(0f, -0.6f, 0f), "Text", 0.8f, 0.3f);
+		accept.transform.Find("Text").gameObject.AddComponent<TraducirTexto>().keyATraducir = "ok";
 		records.SetActive(false);
 		return records;
 	}

@@ -54,6 +54,7 @@ public class ShooterTests
 		game.Wait(4f);
 		Assert.Equal("1", GameSession.Text("RoundsPanel/RoundsActualNumber"));
 		Assert.Equal(score.ToString(), GameSession.Text("PointsPanel/PointsActualNumber"));
+		Assert.Equal("OK", GameSession.Text("AcceptButton/Text"));
 
 		game.Press("AcceptButton");
 		Assert.False(delantero.canvasRecords.activeSelf);
