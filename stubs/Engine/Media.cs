@@ -7,8 +7,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string stateName;
-		public float normalizedTime { get; internal set; }
-		public float length => 1f;
 		public bool IsName(string name) => name == stateName || (name != null && name.EndsWith("." + stateName));
 	}
 
@@ -18,7 +16,6 @@ namespace UnityEngine
 		List<Transition> transitions = new List<Transition>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		Dictionary<string, int> ints = new Dictionary<string, int>();
 		string state = "Idle", entryState = "Idle";
 		float stateTime;
 		bool ticked;
@@ -35,16 +32,9 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool b) && b;
-		public void SetTrigger(string name) => bools[name] = true;
-		public void ResetTrigger(string name) => bools[name] = false;
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out float f) ? f : 0f;
-		public void SetInteger(string name, int value) => ints[name] = value;
-		public int GetInteger(string name) => ints.TryGetValue(name, out int i) ? i : 0;
-		public void Play(string stateName) => Play(stateName, -1, 0f);
-		public void Play(string stateName, int layer) => Play(stateName, layer, 0f);
-		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; stateTime = Math.Max(0, normalizedTime); }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { stateName = state, normalizedTime = stateTime };
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { stateName = state };
 
 		void ITick.Tick(float dt)
 		{
@@ -66,7 +56,7 @@ namespace UnityEngine
 		// back to the entry state with cleared parameters (on disable, and in a copy made by Instantiate)
 		internal void Rewind()
 		{
-			floats = new Dictionary<string, float>(); bools = new Dictionary<string, bool>(); ints = new Dictionary<string, int>();
+			floats = new Dictionary<string, float>(); bools = new Dictionary<string, bool>();
 			state = entryState; stateTime = 0; ticked = false;
 		}
 		internal override void ResetForClone() { base.ResetForClone(); transitions = new List<Transition>(transitions); Rewind(); }
@@ -89,7 +79,6 @@ namespace UnityEngine
 		public bool enabled { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public float length => clip != null ? clip.length : 0f;
-		public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
 	}
 
 	public class Animation : Behaviour, ITick
@@ -112,9 +101,6 @@ namespace UnityEngine
 		}
 		public AnimationState this[string name] => states.Find(s => s.name == name);
 
-		public bool isPlaying => states.Exists(s => s.enabled);
-		public bool IsPlaying(string name) => states.Exists(s => s.enabled && s.name == name);
-
 		public bool Play() => clip != null && Play(StateOf(clip)?.name ?? clip.name);
 		public bool Play(string animation)
 		{
@@ -125,7 +111,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string animation) => Play(animation);
-		public void CrossFade(string animation, float fadeLength) => Play(animation);
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		public void Sample() { }
 		AnimationState StateOf(AnimationClip c) => states.Find(s => s.clip == c);
@@ -158,8 +143,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		bool playing, paused;
-		double startedAt, pausedAt, oneShotEnd = double.MinValue;
+		bool playing;
+		double startedAt, oneShotEnd = double.MinValue;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
@@ -171,22 +156,13 @@ namespace UnityEngine
 			{
 				if (!isActiveAndEnabled) return false;
 				if (Runtime.time < oneShotEnd) return true;
-				if (!playing || paused || clip == null) return false;
+				if (!playing || clip == null) return false;
 				return loop || Runtime.time - startedAt < clip.length / Math.Max(Math.Abs(pitch), 1e-3f);
 			}
 		}
-		public void Play() { playing = true; paused = false; startedAt = Runtime.time; }
-		public void Stop() { playing = false; paused = false; oneShotEnd = double.MinValue; }
-		public void Pause() { if (playing && !paused) { paused = true; pausedAt = Runtime.time; } }
-		public void UnPause() { if (paused) { paused = false; startedAt += Runtime.time - pausedAt; } }
-		public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
-		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) oneShotEnd = Math.Max(oneShotEnd, Runtime.time + c.length); }
-		internal override void ResetForClone() { base.ResetForClone(); playing = paused = false; oneShotEnd = double.MinValue; }
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
+		public void Play() { playing = true; startedAt = Runtime.time; }
+		public void Stop() { playing = false; oneShotEnd = double.MinValue; }
+		public void PlayOneShot(AudioClip c) { if (c != null) oneShotEnd = Math.Max(oneShotEnd, Runtime.time + c.length); }
+		internal override void ResetForClone() { base.ResetForClone(); playing = false; oneShotEnd = double.MinValue; }
 	}
 }

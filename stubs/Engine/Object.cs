@@ -14,7 +14,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get => objName; set => objName = value; }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
 		public override int GetHashCode() => id;
@@ -36,18 +35,7 @@ namespace UnityEngine
 		public static void DestroyImmediate(Object obj) { if (Alive(obj)) Runtime.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) => Runtime.KeepOnLoad(obj);
 
-		public static Object Instantiate(Object original) => Runtime.Clone(original, null, false, default, default, false);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Runtime.Clone(original, null, true, position, rotation, false);
-		public static Object Instantiate(Object original, Transform parent) => Runtime.Clone(original, parent, false, default, default, false);
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Runtime.Clone(original, parent, false, default, default, worldPositionStays);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Runtime.Clone(original, parent, true, position, rotation, false);
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
-
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object FindObjectOfType(Type type) { foreach (Object o in Runtime.FindLive(type)) return o; return null; }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Runtime.Clone(original, null, true, position, rotation, false);
 	}
 
 	public sealed class GameObject : Object
@@ -85,7 +73,6 @@ namespace UnityEngine
 				return p == null ? !isPrefab : p.go.activeInHierarchy;
 			}
 		}
-		public Scene scene => new Scene(Root.sceneData);
 		internal GameObject Root { get { Transform t = tr; while (t.parentTr != null) t = t.parentTr; return t.go; } }
 		internal bool IsPrefab => Root.isPrefab;
 
@@ -97,9 +84,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default; }
-		public Component GetComponent(Type type) { foreach (Component c in components) if (type.IsInstanceOfType(c)) return c; return null; }
-		public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in components) if (c is T t) l.Add(t); return l.ToArray(); }
-		public Component[] GetComponents(Type type) { var l = new List<Component>(); foreach (Component c in components) if (type.IsInstanceOfType(c)) l.Add(c); return l.ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default; }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -123,7 +107,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(Transform)) return tr;
-			if (type == typeof(RectTransform) || typeof(UI.Graphic).IsAssignableFrom(type) || type == typeof(Canvas)) MakeRect();
+			if (type == typeof(RectTransform) || typeof(UI.Graphic).IsAssignableFrom(type)) MakeRect();
 			if (type == typeof(RectTransform)) return tr;
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
@@ -142,8 +126,6 @@ namespace UnityEngine
 			components[0] = r;
 			tr = r;
 		}
-
-		public static GameObject Find(string name) => Runtime.FindByName(name);
 	}
 
 	public class Component : Object
@@ -154,13 +136,8 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.tr;
 		public override string name { get => go?.name; set { if (go != null) go.name = value; } }
-		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
 		// engine state that a copy made by Instantiate must not share
 		internal virtual void ResetForClone() { awoken = false; liveEnabled = false; destroyed = false; }
@@ -186,8 +163,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine);
 		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) Runtime.StopCoroutine(routine); }
-		public void StopCoroutine(IEnumerator routine) { if (routine != null) Runtime.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() => Runtime.StopCoroutines(this, null);
+		public void StopAllCoroutines() => Runtime.StopCoroutines(this);
 	}
 
 	public class YieldInstruction { }
@@ -213,10 +189,7 @@ namespace UnityEngine
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(params Type[] types) { } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 }

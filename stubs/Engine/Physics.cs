@@ -5,30 +5,22 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	[Flags] public enum RigidbodyConstraints { None = 0, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
 	public struct Ray
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) => origin + direction * distance;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public Rigidbody rigidbody { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
 		public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider?.gameObject;
 		public Transform transform => gameObject?.transform;
 	}
@@ -38,32 +30,29 @@ namespace UnityEngine
 		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
 		public bool useGravity = true, isKinematic;
 		public Vector3 velocity, angularVelocity;
-		public RigidbodyConstraints constraints;
 		internal Vector3 accel, angAccel;
 
 		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
 		{
-			if (isKinematic) return;
-			switch (mode)
-			{
-				case ForceMode.Force: accel += f / Math.Max(mass, 1e-6f); break;
-				case ForceMode.Acceleration: accel += f; break;
-				case ForceMode.Impulse: velocity += f / Math.Max(mass, 1e-6f); break;
-				default: velocity += f; break;
-			}
+			if (!isKinematic) Apply(f, mode, ref accel, ref velocity);
 		}
 
 		public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force)
 		{
 			if (isKinematic) return;
+			Apply(t, mode, ref angAccel, ref angularVelocity);
+			angularVelocity = Vector3.ClampMagnitude(angularVelocity, maxAngularVelocity);
+		}
+
+		void Apply(Vector3 f, ForceMode mode, ref Vector3 acceleration, ref Vector3 speed)
+		{
 			switch (mode)
 			{
-				case ForceMode.Force: angAccel += t / Math.Max(mass, 1e-6f); break;
-				case ForceMode.Acceleration: angAccel += t; break;
-				case ForceMode.Impulse: angularVelocity += t / Math.Max(mass, 1e-6f); break;
-				default: angularVelocity += t; break;
+				case ForceMode.Force: acceleration += f / Math.Max(mass, 1e-6f); break;
+				case ForceMode.Acceleration: acceleration += f; break;
+				case ForceMode.Impulse: speed += f / Math.Max(mass, 1e-6f); break;
+				default: speed += f; break;
 			}
-			angularVelocity = Vector3.ClampMagnitude(angularVelocity, maxAngularVelocity);
 		}
 
 		public void AddExplosionForce(float force, Vector3 explosionPosition, float radius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
@@ -95,14 +84,7 @@ namespace UnityEngine
 		public Rigidbody attachedRigidbody => go?.GetComponentInParent<Rigidbody>();
 		internal virtual Shape WorldShape() => default;
 
-		public Bounds bounds
-		{
-			get
-			{
-				Shape s = WorldShape();
-				return new Bounds(s.c, s.sphere ? Vector3.one * (2 * s.r) : Physics.BoxExtents(s) * 2);
-			}
-		}
+		public Bounds bounds => new Bounds { center = WorldShape().c };
 
 		internal static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 	}
@@ -136,13 +118,13 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
+		public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		public static float bounceThreshold = 2f;
 		internal const float Restitution = 0.4f, MaxMove = 0.05f, Skin = 0.005f;
 
 		sealed class Entry { public Collider c; public Rigidbody body; public Shape s; }
-		sealed class Pair { public Collider a, b; public bool trigger; public Vector3 relVel; }
+		sealed class Pair { public Collider a, b; public bool trigger; }
 		static Dictionary<long, Pair> previous = new Dictionary<long, Pair>();
 
 		internal static void ResetDefaults() { gravity = new Vector3(0, -9.81f, 0); bounceThreshold = 2f; previous.Clear(); }
@@ -191,11 +173,10 @@ namespace UnityEngine
 					Contacts(rb, own, all, now, true);
 				}
 			}
-			var events = new List<(Pair p, bool enter)>();
-			foreach (var kv in now) if (!previous.ContainsKey(kv.Key)) events.Add((kv.Value, true));
-			foreach (var kv in previous) if (!now.ContainsKey(kv.Key)) events.Add((kv.Value, false));
+			var events = new List<Pair>();
+			foreach (var kv in now) if (!previous.ContainsKey(kv.Key)) events.Add(kv.Value);
 			previous = now;
-			foreach (var (p, enter) in events) Dispatch(p, enter);
+			foreach (Pair p in events) Dispatch(p);
 		}
 
 		static void Contacts(Rigidbody rb, List<Entry> own, List<Entry> all, Dictionary<long, Pair> now, bool dynamic)
@@ -211,7 +192,7 @@ namespace UnityEngine
 					long key = a.c.id < b.c.id ? ((long)a.c.id << 32) | (uint)b.c.id : ((long)b.c.id << 32) | (uint)a.c.id;
 					Vector3 otherVel = b.body != null ? b.body.velocity : Vector3.zero;
 					if (!now.ContainsKey(key))
-						now[key] = new Pair { a = a.c, b = b.c, trigger = trigger, relVel = rb.velocity - otherVel };
+						now[key] = new Pair { a = a.c, b = b.c, trigger = trigger };
 					if (trigger || pen <= 0) continue;
 					Transform t = rb.transform;
 					t.position += nrm * pen;
@@ -271,29 +252,26 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Dispatch(Pair p, bool enter)
+		static void Dispatch(Pair p)
 		{
 			if (p.trigger)
 			{
-				SendBoth(p.a, true, enter, p.b);
-				SendBoth(p.b, true, enter, p.a);
+				SendBoth(p.a, true, p.b);
+				SendBoth(p.b, true, p.a);
 				return;
 			}
 			Rigidbody ra = p.a.attachedRigidbody, rbb = p.b.attachedRigidbody;
-			SendBoth(p.a, false, enter, new Collision { collider = p.b, rigidbody = rbb, relativeVelocity = p.relVel });
-			SendBoth(p.b, false, enter, new Collision { collider = p.a, rigidbody = ra, relativeVelocity = -p.relVel });
+			SendBoth(p.a, false, new Collision { collider = p.b, rigidbody = rbb });
+			SendBoth(p.b, false, new Collision { collider = p.a, rigidbody = ra });
 		}
 
-		static void SendBoth(Collider c, bool trigger, bool enter, object arg)
+		static void SendBoth(Collider c, bool trigger, object arg)
 		{
 			if (c.destroyed) return;
-			Runtime.SendPhysics(c.go, trigger, enter, arg);
+			Runtime.SendPhysics(c.go, trigger, arg);
 			Rigidbody rb = c.attachedRigidbody;
-			if (rb != null && rb.go != c.go) Runtime.SendPhysics(rb.go, trigger, enter, arg);
+			if (rb != null && rb.go != c.go) Runtime.SendPhysics(rb.go, trigger, arg);
 		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-			=> Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -305,19 +283,19 @@ namespace UnityEngine
 			foreach (Entry e in Colliders())
 			{
 				if ((layerMask & (1 << e.c.go.layer)) == 0) continue;
-				if (RayShape(ray.origin, dir, e.s, out float t, out Vector3 n) && t <= best)
+				if (RayShape(ray.origin, dir, e.s, out float t) && t <= best)
 				{
 					best = t;
 					any = true;
-					hitInfo = new RaycastHit { collider = e.c, distance = t, point = ray.origin + dir * t, normal = n };
+					hitInfo = new RaycastHit { collider = e.c };
 				}
 			}
 			return any;
 		}
 
-		static bool RayShape(Vector3 o, Vector3 d, Shape s, out float t, out Vector3 n)
+		static bool RayShape(Vector3 o, Vector3 d, Shape s, out float t)
 		{
-			t = 0; n = Vector3.zero;
+			t = 0;
 			if (s.sphere)
 			{
 				Vector3 m = o - s.c;
@@ -326,7 +304,6 @@ namespace UnityEngine
 				float disc = b * b - c;
 				if (b > 0 || disc < 0) return false;
 				t = -b - (float)Math.Sqrt(disc);
-				n = (o + d * t - s.c).normalized;
 				return true;
 			}
 			Quaternion inv = Quaternion.Inverse(s.rot);
@@ -344,9 +321,6 @@ namespace UnityEngine
 			}
 			if (axis < 0 || tmin < 0) return false;
 			t = tmin;
-			Vector3 ln = Vector3.zero;
-			ln[axis] = ld[axis] > 0 ? -1 : 1;
-			n = s.rot * ln;
 			return true;
 		}
 	}

@@ -10,25 +10,11 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float dt, scale = 1f;
-		public static float time => (float)(Runtime.inFixed ? Runtime.fixedTime : Runtime.time);
 		public static float deltaTime { get => Runtime.inFixed ? fixedDeltaTime : dt; internal set => dt = value; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static float unscaledTime => (float)Runtime.unscaledTime;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
 		public static int frameCount { get; internal set; }
-		internal static void ResetDefaults() { dt = 0; scale = 1f; unscaledDeltaTime = 0; fixedDeltaTime = 0.02f; frameCount = 0; }
-	}
-
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-	public struct Touch
-	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
+		internal static void ResetDefaults() { dt = 0; scale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
 	}
 
 	public enum KeyCode
@@ -41,39 +27,31 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static readonly List<Touch> pendingTouches = new List<Touch>();
+		internal static int pendingTouches;
 		internal static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
-		static Touch[] touchList = new Touch[0];
-		static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), lastDown = new HashSet<KeyCode>();
+		static HashSet<KeyCode> down = new HashSet<KeyCode>();
 
-		public static int touchCount => touchList.Length;
-		public static Touch GetTouch(int index) => touchList[index];
-		public static Touch[] touches => (Touch[])touchList.Clone();
+		public static int touchCount { get; private set; }
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetKey(KeyCode key) => down.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 		public static Vector3 acceleration => InputFeed.acceleration;
 
 		internal static void BeginFrame()
 		{
-			touchList = pendingTouches.ToArray();
-			pendingTouches.Clear();
+			touchCount = pendingTouches;
+			pendingTouches = 0;
 			down = new HashSet<KeyCode>(pendingKeys);
 			pendingKeys.Clear();
-			up = lastDown;
 		}
 		internal static void EndFrame()
 		{
-			lastDown = down;
 			down = new HashSet<KeyCode>();
-			up = new HashSet<KeyCode>();
-			touchList = new Touch[0];
+			touchCount = 0;
 		}
 		internal static void ResetDefaults()
 		{
-			pendingTouches.Clear(); pendingKeys.Clear();
-			touchList = new Touch[0];
-			down = new HashSet<KeyCode>(); up = new HashSet<KeyCode>(); lastDown = new HashSet<KeyCode>();
+			pendingTouches = 0; pendingKeys.Clear();
+			touchCount = 0;
+			down = new HashSet<KeyCode>();
 			InputFeed.acceleration = new Vector3(0, 0, -1);
 		}
 	}
@@ -82,8 +60,7 @@ namespace UnityEngine
 	public static class InputFeed
 	{
 		public static Vector3 acceleration = new Vector3(0, 0, -1);
-		public static void Touch() => Touch(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
-		public static void Touch(Vector2 position) => Input.pendingTouches.Add(new Touch { fingerId = Input.pendingTouches.Count, position = position, phase = TouchPhase.Began, tapCount = 1 });
+		public static void Touch() => Input.pendingTouches++;
 		public static void PressKey(KeyCode key) => Input.pendingKeys.Add(key);
 	}
 
@@ -95,17 +72,12 @@ namespace UnityEngine
 		ChineseSimplified, ChineseTraditional, Unknown
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
 		public static void OpenURL(string url) => Runtime.Print("open url: " + url);
-		public static void Quit() { Runtime.QuitRequested = true; Runtime.Print("application quit"); }
-		internal static void ResetDefaults() { targetFrameRate = -1; systemLanguage = SystemLanguage.English; platform = RuntimePlatform.Android; }
+		internal static void ResetDefaults() { targetFrameRate = -1; systemLanguage = SystemLanguage.English; }
 	}
 
 	public static class SystemInfo
@@ -121,14 +93,13 @@ namespace UnityEngine
 		public static int antiAliasing;
 		public static int GetQualityLevel() => level;
 		public static void SetQualityLevel(int index) => level = index;
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
 		internal static void ResetDefaults() { level = 0; antiAliasing = 0; }
 	}
 
 	public static class Screen
 	{
-		public static int sleepTimeout = SleepTimeout.SystemSetting, width = 1920, height = 1080;
-		internal static void ResetDefaults() { sleepTimeout = SleepTimeout.SystemSetting; width = 1920; height = 1080; }
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		internal static void ResetDefaults() { sleepTimeout = SleepTimeout.SystemSetting; }
 	}
 
 	public static class SleepTimeout
@@ -141,14 +112,9 @@ namespace UnityEngine
 		public static bool isDebugBuild;
 		static string Str(object m) => m == null ? "Null" : m.ToString();
 		public static void Log(object message) => Runtime.Print(Str(message));
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Runtime.Print("Warning: " + Str(message));
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Runtime.Print("Error: " + Str(message));
-		public static void LogError(object message, Object context) => LogError(message);
-		public static void LogException(Exception e) => Runtime.Report(e);
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0, bool depthTest = true) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0, bool depthTest = true) { }
 	}
 
 	// Kept in a text file, one "type<TAB>key<TAB>value" line per key (key and value %-escaped), written on every change
@@ -191,10 +157,8 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, 's', value ?? "");
 		public static int GetInt(string key, int defaultValue = 0) => TryGet(key, 'i', out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int r) ? r : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => TryGet(key, 'f', out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float r) ? r : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => TryGet(key, 's', out string v) ? v : defaultValue;
 		public static bool HasKey(string key) => Data.ContainsKey(key);
 		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }

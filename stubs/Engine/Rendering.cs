@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public static Camera main
 		{
 			get
@@ -24,7 +23,6 @@ namespace UnityEngine
 		Material mat;
 		bool instanced;
 		public bool enabled { get; set; } = true;
-		public Material sharedMaterial { get => mat; set { mat = value; instanced = false; } }
 		public Material material
 		{
 			get
@@ -34,7 +32,6 @@ namespace UnityEngine
 			}
 			set { mat = value; instanced = true; }
 		}
-		public Material[] materials { get => new[] { material }; set => material = value != null && value.Length > 0 ? value[0] : null; }
 		public bool isVisible
 		{
 			get
@@ -51,64 +48,39 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
-	public class TrailRenderer : Renderer
-	{
-		public float time = 5f;
-		public void Clear() { }
-	}
+	public class TrailRenderer : Renderer { }
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Material() { name = "Material"; }
 		public Material(Material source)
 		{
 			name = source.name;
-			colors = new Dictionary<string, Color>(source.colors);
-			textures = new Dictionary<string, Texture>(source.textures);
-			offsets = new Dictionary<string, Vector2>(source.offsets);
+			mainTexture = source.mainTexture;
 		}
-		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-		public void SetColor(string n, Color c) => colors[n] = c;
-		public Color GetColor(string n) => colors.TryGetValue(n, out Color c) ? c : Color.white;
-		public void SetTexture(string n, Texture t) => textures[n] = t;
-		public Texture GetTexture(string n) => textures.TryGetValue(n, out Texture t) ? t : null;
-		public void SetTextureOffset(string n, Vector2 o) => offsets[n] = o;
-		public Vector2 GetTextureOffset(string n) => offsets.TryGetValue(n, out Vector2 o) ? o : Vector2.zero;
+		public Texture mainTexture { get; set; }
+		public void SetColor(string n, Color c) { }
+		public void SetTextureOffset(string n, Vector2 o) { }
 	}
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[Math.Max(0, width * height)]; }
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear;
+		public Texture2D(int width, int height) { }
+		public void SetPixel(int x, int y, Color c) { }
 		public void Apply() { }
 	}
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; set; }
-		public Sprite() { }
 		public Sprite(string name) { this.name = name; }
 	}
 
 	public class TextAsset : Object
 	{
-		readonly byte[] data;
-		public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); this.text = text ?? ""; }
-		internal TextAsset(byte[] bytes, string text) { data = bytes; this.text = text; }
+		internal TextAsset(string text) { this.text = text; }
 		public string text { get; }
-		public byte[] bytes => (byte[])data.Clone();
 		public override string ToString() => text;
 	}
 
@@ -117,10 +89,7 @@ namespace UnityEngine
 		public static Material skybox;
 	}
 
-	public class LightmapData
-	{
-		public Texture2D lightmapColor, lightmapDir;
-	}
+	public class LightmapData { }
 
 	public static class Resources
 	{
@@ -149,14 +118,11 @@ namespace UnityEngine
 				if (Path.GetFileNameWithoutExtension(f) != baseName && Path.GetFileName(f) != baseName) continue;
 				string ext = Path.GetFileName(f) == baseName ? "" : Path.GetExtension(f).ToLowerInvariant();
 				if (Array.IndexOf(textExt, ext) >= 0 && !wantImage)
-				{
-					byte[] b = File.ReadAllBytes(f);
-					found = new TextAsset(b, File.ReadAllText(f)) { name = baseName };
-				}
+					found = new TextAsset(File.ReadAllText(f)) { name = baseName };
 				else if (Array.IndexOf(imageExt, ext) >= 0 && !wantText)
 				{
 					if (typeof(Texture).IsAssignableFrom(type)) found = new Texture2D(4, 4) { name = baseName };
-					else found = new Sprite(baseName) { texture = new Texture2D(4, 4) { name = baseName } };
+					else found = new Sprite(baseName);
 				}
 				if (found != null && type.IsInstanceOfType(found)) break;
 				found = null;

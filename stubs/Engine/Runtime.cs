@@ -13,8 +13,6 @@ namespace UnityEngine
 		public static Action<string> Log = Console.WriteLine;
 		public static Action<string> SceneBuilder;
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-		public static int ExceptionCount => Exceptions.Count;
-		public static bool QuitRequested { get; internal set; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> comps = new List<Component>();
@@ -28,7 +26,7 @@ namespace UnityEngine
 		static readonly Stack<SceneData> building = new Stack<SceneData>();
 		static readonly List<SceneData> pendingInit = new List<SceneData>();
 		static SceneData initializing;
-		internal static double time, unscaledTime, fixedTime;
+		internal static double time, fixedTime;
 		static double fixedAcc;
 		internal static bool inFixed;
 		static bool inFrame;
@@ -36,8 +34,6 @@ namespace UnityEngine
 
 		// ---- setup for the player and tests ----
 		public static void SetBuildList(params string[] names) { buildList = names ?? new string[0]; }
-		public static void LoadFirstScene() => SceneManager.LoadScene(0);
-		public static void Run(float seconds) { int n = (int)Math.Round(seconds * 60.0); for (int i = 0; i < n; i++) Frame(); }
 
 		public static void MakePrefab(GameObject go)
 		{
@@ -56,7 +52,7 @@ namespace UnityEngine
 			loaded.Clear(); building.Clear(); pendingInit.Clear();
 			active = initializing = null;
 			ddol = new SceneData("DontDestroyOnLoad", -1);
-			time = unscaledTime = fixedTime = fixedAcc = 0;
+			time = fixedTime = fixedAcc = 0;
 			inFixed = inFrame = false;
 			Time.ResetDefaults();
 			Input.ResetDefaults();
@@ -67,26 +63,16 @@ namespace UnityEngine
 			Debug.isDebugBuild = false;
 			Physics.ResetDefaults();
 			RenderSettings.skybox = null;
-			AudioListener.volume = 1; AudioListener.pause = false;
 			Random.InitState(0);
 			Resources.ClearCache();
 			PlayerPrefs.Reload();
 			Exceptions.Clear();
-			QuitRequested = false;
 		}
 
 		public static IEnumerable<GameObject> AllObjects()
 		{
 			var l = new List<GameObject>();
 			foreach (GameObject g in objects) if (!g.destroyed && !g.IsPrefab) l.Add(g);
-			return l;
-		}
-
-		public static IEnumerable<Scene> LoadedScenes()
-		{
-			var l = new List<Scene>();
-			foreach (SceneData s in loaded) l.Add(new Scene(s));
-			foreach (GameObject g in objects) if (!g.destroyed && g.tr.parentTr == null && g.sceneData == ddol) { l.Add(new Scene(ddol)); break; }
 			return l;
 		}
 
@@ -108,7 +94,7 @@ namespace UnityEngine
 
 		// ---- messages ----
 		internal sealed class Msg { public MethodInfo m; public bool arg; }
-		internal sealed class Messages { public Msg Awake, OnEnable, OnDisable, Start, Update, FixedUpdate, LateUpdate, OnDestroy, OnCollisionEnter, OnCollisionExit, OnTriggerEnter, OnTriggerExit; }
+		internal sealed class Messages { public Msg Awake, OnEnable, OnDisable, Start, Update, FixedUpdate, LateUpdate, OnDestroy, OnCollisionEnter, OnTriggerEnter; }
 		static readonly Dictionary<Type, Messages> msgCache = new Dictionary<Type, Messages>();
 
 		internal static Messages MessagesOf(MonoBehaviour mb)
@@ -122,8 +108,7 @@ namespace UnityEngine
 					Awake = Find(t, "Awake", null), OnEnable = Find(t, "OnEnable", null), OnDisable = Find(t, "OnDisable", null),
 					Start = Find(t, "Start", null), Update = Find(t, "Update", null), FixedUpdate = Find(t, "FixedUpdate", null),
 					LateUpdate = Find(t, "LateUpdate", null), OnDestroy = Find(t, "OnDestroy", null),
-					OnCollisionEnter = Find(t, "OnCollisionEnter", typeof(Collision)), OnCollisionExit = Find(t, "OnCollisionExit", typeof(Collision)),
-					OnTriggerEnter = Find(t, "OnTriggerEnter", typeof(Collider)), OnTriggerExit = Find(t, "OnTriggerExit", typeof(Collider)),
+					OnCollisionEnter = Find(t, "OnCollisionEnter", typeof(Collision)), OnTriggerEnter = Find(t, "OnTriggerEnter", typeof(Collider)),
 				};
 				msgCache[t] = m;
 			}
@@ -156,14 +141,14 @@ namespace UnityEngine
 		}
 
 		// Sends a physics message to the scripts of an object (also disabled ones, as the engine does)
-		internal static void SendPhysics(GameObject g, bool trigger, bool enter, object arg)
+		internal static void SendPhysics(GameObject g, bool trigger, object arg)
 		{
 			if (g == null || g.destroyed || !g.activeInHierarchy) return;
 			foreach (Component c in g.components.ToArray())
 				if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed)
 				{
 					Messages m = MessagesOf(mb);
-					Call(mb, trigger ? (enter ? m.OnTriggerEnter : m.OnTriggerExit) : (enter ? m.OnCollisionEnter : m.OnCollisionExit), arg);
+					Call(mb, trigger ? m.OnTriggerEnter : m.OnCollisionEnter, arg);
 				}
 		}
 
@@ -201,7 +186,7 @@ namespace UnityEngine
 			if (!g.activeInHierarchy)
 			{
 				if (c.liveEnabled) { c.liveEnabled = false; if (mb != null) Call(mb, MessagesOf(mb).OnDisable); (c as Animator)?.Rewind(); }
-				if (mb != null) StopCoroutines(mb, null);
+				if (mb != null) StopCoroutines(mb);
 				return;
 			}
 			if (!c.awoken)
@@ -213,7 +198,7 @@ namespace UnityEngine
 			bool want = g.activeInHierarchy && !(c is Behaviour b && !b.enabled) && !c.destroyed;
 			if (want && !c.liveEnabled) { c.liveEnabled = true; if (mb != null) Call(mb, MessagesOf(mb).OnEnable); }
 			else if (!want && c.liveEnabled) { c.liveEnabled = false; if (mb != null) Call(mb, MessagesOf(mb).OnDisable); (c as Animator)?.Rewind(); }
-			if (mb != null && !g.activeInHierarchy) StopCoroutines(mb, null);
+			if (mb != null && !g.activeInHierarchy) StopCoroutines(mb);
 		}
 
 		internal static void Refresh(GameObject root)
@@ -259,7 +244,7 @@ namespace UnityEngine
 				foreach (GameObject x in all)
 				{
 					x.destroyed = true;
-					foreach (Component c in x.components) { c.destroyed = true; if (c is MonoBehaviour mb) StopCoroutines(mb, null); }
+					foreach (Component c in x.components) { c.destroyed = true; if (c is MonoBehaviour mb) StopCoroutines(mb); }
 				}
 				Transform t = g.tr;
 				if (t.parentTr != null) t.parentTr.children.Remove(t);
@@ -272,7 +257,7 @@ namespace UnityEngine
 				if (c.liveEnabled) { c.liveEnabled = false; if (mb != null) Call(mb, MessagesOf(mb).OnDisable); }
 				if (c.awoken && mb != null) Call(mb, MessagesOf(mb).OnDestroy);
 				c.destroyed = true;
-				if (mb != null) StopCoroutines(mb, null);
+				if (mb != null) StopCoroutines(mb);
 				c.go?.components.Remove(c);
 			}
 			else o.destroyed = true;
@@ -292,29 +277,6 @@ namespace UnityEngine
 			if (g == null || g.destroyed) return;
 			if (g.tr.parentTr != null) { Print("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
 			g.sceneData = ddol;
-		}
-
-		internal static IEnumerable<Object> FindLive(Type type)
-		{
-			var l = new List<Object>();
-			if (type == typeof(GameObject)) { foreach (GameObject g in objects) if (g.activeInHierarchy) l.Add(g); }
-			else foreach (Component c in comps) if (!c.destroyed && type.IsInstanceOfType(c) && c.go.activeInHierarchy) l.Add(c);
-			return l;
-		}
-
-		internal static GameObject FindByName(string name)
-		{
-			if (string.IsNullOrEmpty(name)) return null;
-			bool rooted = name[0] == '/';
-			string path = name.TrimStart('/');
-			foreach (GameObject g in objects)
-			{
-				if (!g.activeInHierarchy) continue;
-				if (path.IndexOf('/') < 0) { if (g.name == path && (!rooted || g.tr.parentTr == null)) return g; continue; }
-				string p = GetPath(g);
-				if (p == path || (!rooted && p.EndsWith("/" + path))) return g;
-			}
-			return null;
 		}
 
 		// ---- Instantiate ----
@@ -448,10 +410,10 @@ namespace UnityEngine
 		}
 
 		internal static void StopCoroutine(Coroutine c) => c.done = true;
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines)
-				if (!c.done && ReferenceEquals(c.owner, owner) && (routine == null || c.routine == routine)) c.done = true;
+				if (!c.done && ReferenceEquals(c.owner, owner)) c.done = true;
 		}
 
 		static void Resume(int kind)
@@ -476,11 +438,9 @@ namespace UnityEngine
 			{
 				Input.BeginFrame();
 				Time.frameCount++;
-				Time.unscaledDeltaTime = dt;
 				float sdt = dt * Time.timeScale;
 				Time.deltaTime = sdt;
 				time += sdt;
-				unscaledTime += dt;
 				RunStarts();
 				fixedAcc += sdt;
 				float fdt = Time.fixedDeltaTime;

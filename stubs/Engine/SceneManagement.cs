@@ -1,6 +1,5 @@
 // Plain stand-in for the Unity engine (scenes: Scene, SceneManager over the player's build list), not Unity's code.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
@@ -21,13 +20,6 @@ namespace UnityEngine.SceneManagement
 		public string name => data?.name;
 		public int buildIndex => data?.buildIndex ?? -1;
 		public bool isLoaded => data != null && data.loaded;
-		public bool IsValid() => data != null && data.loaded;
-		public GameObject[] GetRootGameObjects()
-		{
-			var l = new List<GameObject>();
-			if (data != null) foreach (GameObject g in Runtime.objects) if (!g.destroyed && g.tr.parentTr == null && g.sceneData == data) l.Add(g);
-			return l.ToArray();
-		}
 		public static bool operator ==(Scene a, Scene b) => a.data == b.data;
 		public static bool operator !=(Scene a, Scene b) => a.data != b.data;
 		public override bool Equals(object o) => o is Scene s && s.data == data;
@@ -55,17 +47,9 @@ namespace UnityEngine.SceneManagement
 			if (i < 0) { Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings"); return; }
 			Runtime.LoadScene(sceneName, i, mode);
 		}
-		public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-		{
-			if (sceneBuildIndex < 0 || sceneBuildIndex >= Runtime.buildList.Length) { Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded because it has not been added to the build settings"); return; }
-			Runtime.LoadScene(Runtime.buildList[sceneBuildIndex], sceneBuildIndex, mode);
-		}
 
 		// Unloads at once; true when the scene is not loaded afterwards (the last loaded scene is never unloaded)
 		public static bool UnloadScene(int sceneBuildIndex) => Unload(Runtime.loaded.Find(s => s.buildIndex == sceneBuildIndex));
-		public static bool UnloadScene(string sceneName) => Unload(Runtime.loaded.Find(s => s.name == sceneName));
-		public static bool UnloadScene(Scene scene) => Unload(scene.isLoaded ? scene.data : null);
 		static bool Unload(SceneData s)
 		{
 			if (s == null || !s.loaded) return true;

@@ -1,13 +1,9 @@
-// Plain stand-in for the Unity engine (UI: Canvas, CanvasGroup, Graphic, Text, Image; values only, no drawing), not Unity's code.
+// Plain stand-in for the Unity engine (UI: CanvasGroup, Graphic, Text, Image; values only, no drawing), not Unity's code.
 namespace UnityEngine
 {
-	public class Canvas : Behaviour { }
-
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 	}
 }
 
@@ -21,7 +17,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public virtual string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
 	}
 
 	public class Image : Graphic

@@ -108,6 +108,7 @@ static partial class Scenes
 		body.useGravity = false;
 		ball.AddComponent<SphereCollider>().radius = radius;
 		ball.AddComponent<MeshRenderer>();
+		Shadow(ball.transform, ball);
 		return ball;
 	}
 

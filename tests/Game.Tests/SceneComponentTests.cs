@@ -118,7 +118,9 @@ public class SceneComponentTests
 		game.Wait(1f);
 		DelanteroManager delantero = DelanteroManager.instance;
 
-		Assert.Equal(delantero.instanciaPelota.transform.position, delantero.colliderRed.transform.position);
+		Transform ball = delantero.instanciaPelota.transform;
+		Assert.Equal(ball.position, delantero.colliderRed.transform.position);
+		Assert.True(Vector3.Distance(new Vector3(ball.position.x, 0.1f, ball.position.z), ball.Find("Sombra_Pelota").position) < 0.001f);
 
 		GameObject pieces = Object.Instantiate(ObjetivosTirador.instance.roturaDiana, new Vector3(2f, 1f, 0f), Quaternion.identity);
 		game.Wait(GameSession.FrameTime);

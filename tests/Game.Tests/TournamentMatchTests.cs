@@ -113,6 +113,7 @@ public class TournamentMatchTests
 
 		Assert.True(TournamentManager.instance.partidoEnProrroga);
 		Assert.Equal(0, TournamentManager.instance.rondaTorneo);
+		Assert.Equal(GameManager.ESceneType.Gkppr_Penalty, PorteroManager.instance.modoJuego);
 		Assert.False(MatchManager.instance.canvasResultadosTorneos.activeSelf);
 	}
 
