@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Persistent singleton with one source each for music, ambient, effects and the announcer's
-/// voice. Sources are picked by id in SetVolume: 100 music, 101 ambient, 102 effects, 103 voice.
+/// voice. SetVolume picks the ambient source by id 101, the music by any other.
 /// </summary>
 public class AudioManager : MonoBehaviour
 {
@@ -104,13 +104,7 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	public void SetVolume(float volume, int source, bool fade)
 	{
-		AudioSource fuente = aSouceMusica;
-		switch (source)
-		{
-			case 101: fuente = aSourceAmbiente; break;
-			case 102: fuente = aSourceFX; break;
-			case 103: fuente = aSourceVoz; break;
-		}
+		AudioSource fuente = source == 101 ? aSourceAmbiente : aSouceMusica;
 
 		if (c_fade != null)
 		{

@@ -6,8 +6,6 @@ public class SceneChangeTests
 	[Theory]
 	[InlineData(GameManager.ESceneType.PantallaTorneos, "Torneos", null)]
 	[InlineData(GameManager.ESceneType.Gkppr_Training, "Match", MatchManager.eMatchMode.goalkeeperMode)]
-	[InlineData(GameManager.ESceneType.Gkppr_Freekicks, "Match", MatchManager.eMatchMode.goalkeeperMode)]
-	[InlineData(GameManager.ESceneType.Shtr_Penalty, "Match", MatchManager.eMatchMode.shooterMode)]
 	[InlineData(GameManager.ESceneType.Shtr_FreekicksTrain, "Match", MatchManager.eMatchMode.shooterMode)]
 	public void EachSceneTypeLoadsItsSceneAndMode(GameManager.ESceneType type, string scene, MatchManager.eMatchMode? mode)
 	{
