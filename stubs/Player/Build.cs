@@ -48,22 +48,12 @@ static class Build
 		return button;
 	}
 
-	public static Sprite Sprite(string name)
-	{
-		return new Sprite(name);
-	}
-
-	public static AudioClip Clip(string name, float length)
-	{
-		return new AudioClip(name, length);
-	}
-
 	public static AudioClip[] Clips(string prefix, int count, float length)
 	{
 		AudioClip[] clips = new AudioClip[count];
 		for (int i = 0; i < count; i++)
 		{
-			clips[i] = Clip(prefix + i, length);
+			clips[i] = new AudioClip(prefix + i, length);
 		}
 		return clips;
 	}

@@ -14,8 +14,8 @@ static partial class Scenes
 	static void Match()
 	{
 		MatchManager match = Build.Obj("MatchManager", null).AddComponent<MatchManager>();
-		match.estrellaLlena = Build.Sprite("star_full");
-		match.estrellaVacia = Build.Sprite("star_empty");
+		match.estrellaLlena = new Sprite("star_full");
+		match.estrellaVacia = new Sprite("star_empty");
 		match.lensFlares = Build.Obj("LensFlares", null);
 		match.lensFlares.AddComponent<OptimizeForSlowDevices>().deactivateInMinimumQuality = true;
 		match.canvasResultadosTorneos = ResultsWindow();

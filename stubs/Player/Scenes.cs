@@ -73,12 +73,12 @@ static partial class Scenes
 
 		AudioManager audio = gm.AddComponent<AudioManager>();
 		audio.aSouceMusica = Build.Obj("Musica", gm.transform).AddComponent<AudioSource>();
-		audio.aSouceMusica.clip = Build.Clip("menuMusic", 120f);
+		audio.aSouceMusica.clip = new AudioClip("menuMusic", 120f);
 		audio.aSourceAmbiente = Build.Obj("Ambiente", gm.transform).AddComponent<AudioSource>();
 		audio.aSourceFX = Build.Obj("FX", gm.transform).AddComponent<AudioSource>();
 		audio.aSourceVoz = Build.Obj("Voz", gm.transform).AddComponent<AudioSource>();
 		audio.clipsFX = Build.Clips("fx", 13, 0.5f);
-		audio.clipsAmbiente = new AudioClip[] { Build.Clip("ambientStadium", 60f), Build.Clip("ambientTraining", 60f) };
+		audio.clipsAmbiente = new AudioClip[] { new AudioClip("ambientStadium", 60f), new AudioClip("ambientTraining", 60f) };
 		audio.clips_GOAL = Build.Clips("voiceGoal", 3, 1.5f);
 		audio.clips_GOAL_KICK = Build.Clips("voiceGoalKick", 3, 1.5f);
 		audio.clips_SAVE = Build.Clips("voiceSave", 3, 1.5f);
@@ -108,8 +108,8 @@ static partial class Scenes
 		canvas.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
 
 		MainMenuManager menu = Build.Obj("MainMenuManager", null).AddComponent<MainMenuManager>();
-		menu.buttonBg_Focus = Build.Sprite("button_focus");
-		menu.buttonBg_UnFocus = Build.Sprite("button_unfocus");
+		menu.buttonBg_Focus = new Sprite("button_focus");
+		menu.buttonBg_UnFocus = new Sprite("button_unfocus");
 
 		Transform main = Build.Obj("MainButtons", canvas.transform, new Vector3(-2.6f, 0f, 0f)).transform;
 		menu.mainMenuButton_Entrenamiento = Build.Button("TrainingButton", main, new Vector3(0f, 1.2f, 0f), "ButtonText");

@@ -13,8 +13,8 @@ static partial class Scenes
 	{
 		TournamentManager torneos = Build.Obj("TournamentManager", null).AddComponent<TournamentManager>();
 		torneos.dataTextAsset = Resources.Load<TextAsset>("ofline_torneos");
-		torneos.estrellaLlena = Build.Sprite("star_full");
-		torneos.estrellaVacia = Build.Sprite("star_empty");
+		torneos.estrellaLlena = new Sprite("star_full");
+		torneos.estrellaVacia = new Sprite("star_empty");
 
 		GameObject grid = Build.Obj("TournamentsCanvas", null, new Vector3(-7f, 2.1f, -51f));
 		grid.transform.rotation = Quaternion.Euler(0f, -90f, 0f);

@@ -16,7 +16,7 @@ public class GoalkeeperTests
 	}
 
 	/// <summary>Where the ball in play will cross the gloves' plane, from its speed and curve.</summary>
-	static Vector3 Crossing(PorteroManager portero)
+	internal static Vector3 Crossing(PorteroManager portero)
 	{
 		GameObject ball = portero.pelotaInstancia;
 		Rigidbody body = ball.GetComponent<Rigidbody>();
@@ -29,17 +29,6 @@ public class GoalkeeperTests
 		return prediction.pointTime.point;
 	}
 
-	static void WaitForKick(GameSession game, PorteroManager portero)
-	{
-		for (int i = 0; i < 600 && portero.state != PorteroManager.st_JUEGO; i++) game.Wait(GameSession.FrameTime);
-		Assert.Equal(PorteroManager.st_JUEGO, portero.state);
-	}
-
-	static void WaitForEnd(GameSession game, PorteroManager portero)
-	{
-		for (int i = 0; i < 600 && portero.state == PorteroManager.st_JUEGO; i++) game.Wait(GameSession.FrameTime);
-	}
-
 	[Fact]
 	public void KicksComeAndALookSavesThemUntilAGoalEndsTheGame()
 	{
@@ -49,15 +38,15 @@ public class GoalkeeperTests
 
 		int saves = 0;
 		bool wallSeen = false;
-		while (saves == 0)
+		for (int kick = 0; kick < 20 && saves == 0; kick++)
 		{
-			WaitForKick(game, portero);
+			game.WaitFor(() => portero.state == PorteroManager.st_JUEGO);
 			wallSeen |= BarreraManager.instance.jugadores[0].activeSelf;
 			Vector3 crossing = Crossing(portero);
 			bool onTarget = Mathf.Abs(crossing.x) < 3f && crossing.y < 2.2f && crossing.y > 0.3f;
 			game.LookAt(crossing);
 			int points = ScoreManager.instance.puntuacion;
-			WaitForEnd(game, portero);
+			game.WaitFor(() => portero.state != PorteroManager.st_JUEGO);
 			if (portero.paradasTotales > saves)
 			{
 				saves = portero.paradasTotales;
@@ -68,14 +57,15 @@ public class GoalkeeperTests
 				Assert.False(onTarget && portero.gameOver, "a kick at the gloves went in");
 			}
 		}
+		Assert.True(saves > 0);
 		Assert.True(wallSeen);
 		int score = ScoreManager.instance.puntuacion;
 
-		while (!portero.gameOver && portero.state != PorteroManager.st_MOSTRAR_RECORDS)
+		for (int kick = 0; kick < 20 && !portero.gameOver && portero.state != PorteroManager.st_MOSTRAR_RECORDS; kick++)
 		{
-			WaitForKick(game, portero);
+			game.WaitFor(() => portero.state == PorteroManager.st_JUEGO);
 			game.LookAt(new Vector3(0f, 10f, 5f));
-			WaitForEnd(game, portero);
+			game.WaitFor(() => portero.state != PorteroManager.st_JUEGO);
 		}
 		game.Wait(4f);
 		Assert.Equal(PorteroManager.st_MOSTRAR_RECORDS, portero.state);

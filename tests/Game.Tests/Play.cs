@@ -35,6 +35,13 @@ static class Play
 		session.Wait(3f);
 	}
 
+	/// <summary>Runs frames until the condition holds, twenty seconds at most.</summary>
+	public static void WaitFor(this GameSession session, System.Func<bool> condition)
+	{
+		for (int i = 0; i < 1200 && !condition(); i++) session.Wait(GameSession.FrameTime);
+		Assert.True(condition());
+	}
+
 	public static void NoExceptions()
 	{
 		Assert.Empty(Runtime.Exceptions);

@@ -15,20 +15,14 @@ public class ShooterTests
 		return game;
 	}
 
-	static void WaitFor(GameSession game, System.Func<bool> condition)
-	{
-		for (int i = 0; i < 1200 && !condition(); i++) game.Wait(GameSession.FrameTime);
-		Assert.True(condition());
-	}
-
 	/// <summary>Aims by looking at a point until the kick goes, then waits for its end.</summary>
 	static void Kick(GameSession game, Vector3 aim)
 	{
 		DelanteroManager delantero = DelanteroManager.instance;
-		WaitFor(game, () => delantero.state == DelanteroManager.st_APUNTAR);
+		game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
 		game.LookAt(aim);
-		WaitFor(game, () => delantero.state == DelanteroManager.st_VER_CHUTE);
-		WaitFor(game, () => delantero.state == DelanteroManager.st_APUNTAR || delantero.state == DelanteroManager.st_MOSTRAR_RECORDS);
+		game.WaitFor(() => delantero.state == DelanteroManager.st_VER_CHUTE);
+		game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR || delantero.state == DelanteroManager.st_MOSTRAR_RECORDS);
 	}
 
 	[Fact]
@@ -38,7 +32,7 @@ public class ShooterTests
 		DelanteroManager delantero = DelanteroManager.instance;
 
 		int goals = 0;
-		while (goals == 0)
+		for (int kick = 0; kick < 20 && goals == 0; kick++)
 		{
 			int before = ScoreManager.instance.puntuacion;
 			Kick(game, new Vector3(-1.5f, 1.2f, 0f));
@@ -59,7 +53,7 @@ public class ShooterTests
 		game.Press("AcceptButton");
 		Assert.False(delantero.canvasRecords.activeSelf);
 		Assert.Equal(0, ScoreManager.instance.puntuacion);
-		WaitFor(game, () => delantero.state == DelanteroManager.st_APUNTAR);
+		game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
 		Play.NoExceptions();
 	}
 
@@ -71,7 +65,7 @@ public class ShooterTests
 
 		for (int kick = 0; kick < 2; kick++)
 		{
-			WaitFor(game, () => delantero.state == DelanteroManager.st_APUNTAR);
+			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
 			Transform spot = System.Array.Find(delantero.puntosFaltas, p => p.position == delantero.puntoTiroDelantero.transform.position);
 			Assert.NotNull(spot);
 			Assert.Equal(spot.Find("Barrera").position, BarreraManager.instance.transform.position);
@@ -86,14 +80,14 @@ public class ShooterTests
 	{
 		GameSession game = ToShooterTraining("PenaltyTrainingButton");
 		DelanteroManager delantero = DelanteroManager.instance;
-		WaitFor(game, () => delantero.state == DelanteroManager.st_APUNTAR);
+		game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
 		game.LookAt(new Vector3(6f, 1.5f, 0f));
-		WaitFor(game, () => delantero.state == DelanteroManager.st_VER_CHUTE);
+		game.WaitFor(() => delantero.state == DelanteroManager.st_VER_CHUTE);
 
 		Vector3 predicted = delantero.pelotaPyT.pointTime.point;
 		Transform ball = delantero.instanciaPelota.transform;
 		Vector3 previous = ball.position;
-		WaitFor(game, () => { bool crossed = ball.position.z <= 0f; if (!crossed) previous = ball.position; return crossed; });
+		game.WaitFor(() => { bool crossed = ball.position.z <= 0f; if (!crossed) previous = ball.position; return crossed; });
 		Vector3 crossing = Vector3.Lerp(previous, ball.position, previous.z / (previous.z - ball.position.z));
 		Assert.True(Vector3.Distance(predicted, crossing) < 0.25f, predicted + " vs " + crossing);
 	}
@@ -107,7 +101,7 @@ public class ShooterTests
 		bool targetGoal = false;
 		for (int kick = 0; kick < 12 && !targetGoal; kick++)
 		{
-			WaitFor(game, () => delantero.state == DelanteroManager.st_APUNTAR);
+			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
 			GameObject diana = ObjetivosTirador.instance.dianaActiva;
 			int before = ScoreManager.instance.puntuacion;
 			int round = delantero.numRonda;

@@ -39,18 +39,12 @@ public class TournamentMatchTests
 			}
 			if (match.GetMatchMode() == MatchManager.eMatchMode.goalkeeperMode && PorteroManager.instance.state == PorteroManager.st_JUEGO && watchedKick != frame - 1)
 			{
-				game.LookAt(keeperSaves ? GoalkeeperTestsCrossing() : new Vector3(0f, 10f, 5f));
+				game.LookAt(keeperSaves ? GoalkeeperTests.Crossing(PorteroManager.instance) : new Vector3(0f, 10f, 5f));
 				watchedKick = frame;
 			}
 			game.Wait(GameSession.FrameTime);
 		}
 		Assert.Fail("the match did not end");
-	}
-
-	static Vector3 GoalkeeperTestsCrossing()
-	{
-		return (Vector3)typeof(GoalkeeperTests).GetMethod("Crossing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-			.Invoke(null, new object[] { PorteroManager.instance });
 	}
 
 	[Fact]
