@@ -13,7 +13,6 @@ public class PuntuacionPelotaDelantero : MonoBehaviour
 	public int multiplicadorDiana = 1;
 
 	private bool puntosDados;
-	private bool dianaRota;
 
 	void OnTriggerEnter(Collider other)
 	{
@@ -22,9 +21,9 @@ public class PuntuacionPelotaDelantero : MonoBehaviour
 			return;
 		}
 
-		if (!dianaRota && other.gameObject.layer == NUMERO_CAPA_DIANA)
+		// InstanciaDianaRota switches the target off, so it is broken once.
+		if (other.gameObject.layer == NUMERO_CAPA_DIANA)
 		{
-			dianaRota = true;
 			ObjetivosTirador.instance.InstanciaDianaRota();
 		}
 
