@@ -649,6 +649,9 @@ public class TournamentManager : MonoBehaviour {
                     // tournament.
                     datosTorneoActual = offlineTournaments[tournamentId];
                     partidoTorneo = 0;
+                    // The won final hid the next-match button; the new tournament needs it again.
+                    MatchManager.instance.canvasResultadosTorneos.transform.
+                        Find("ResultsWindow/ButtonsPanel/NextMatchButton").gameObject.SetActive(true);
                 } else {
                     ++partidoTorneo;
                 }

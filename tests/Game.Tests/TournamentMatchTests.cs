@@ -134,6 +134,11 @@ public class TournamentMatchTests
 		Assert.False(MatchManager.instance.canvasFelicidadesTorneos.activeSelf);
 		Assert.Equal("#tournament2", TournamentManager.instance.datosTorneoActual.literalName);
 		Assert.Equal(0, TournamentManager.instance.partidoTorneo);
+
+		PlayTurns(game, true, true);
+		Assert.True(MatchManager.instance.canvasResultadosTorneos.transform.Find("ResultsWindow/ButtonsPanel/NextMatchButton").gameObject.activeSelf);
+		game.Press("NextMatchButton");
+		Assert.Equal(1, TournamentManager.instance.partidoTorneo);
 		Play.NoExceptions();
 	}
 
