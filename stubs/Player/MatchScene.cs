@@ -355,6 +355,34 @@ static partial class Scenes
 	}
 
 	/// <summary>
+	/// The aim cursors that ride on the head: cursorPorteria where the gaze meets the goal plane,
+	/// and cursorAltura where Apuntar must kick toward for the ball, at the speed and curve that
+	/// Apuntar gives it, to fall and curve onto that point.
+	/// </summary>
+	class Mira : MonoBehaviour
+	{
+		public DelanteroManager delantero;
+		public Transform cursorPorteria;
+
+		void LateUpdate()
+		{
+			Transform head = delantero.grupoCursores.transform.parent;
+			Vector3 centro = delantero.cursorEfecto.transform.position;
+			Vector3 punto = head.position + head.forward * ((centro.z - head.position.z) / head.forward.z);
+			cursorPorteria.position = punto;
+			float velocidad = Mathf.Lerp(delantero.f_chuteMin, delantero.f_ChuteMax, (punto - centro).magnitude * 2f);
+			Vector3 aceleracion = Physics.gravity + new Vector3(Mathf.Clamp(punto.x - centro.x, -1f, 1f) * delantero.multiplicadorFEfecto, 0f, 0f);
+			Vector3 recorrido = punto - delantero.dummyEfecto.transform.position;
+			float tiempo = recorrido.magnitude / velocidad;
+			for (int i = 0; i < 4; i++)
+			{
+				tiempo = (recorrido - aceleracion * (tiempo * tiempo / 2f)).magnitude / velocidad;
+			}
+			delantero.cursorAltura.transform.position = punto - aceleracion * (tiempo * tiempo / 2f);
+		}
+	}
+
+	/// <summary>
 	/// DelanteroManager's side: the goal is centred on the origin, the penalty spot is at z = 11
 	/// and the shooting point carries the rig 11.9 behind it.
 	/// </summary>
@@ -402,9 +430,11 @@ static partial class Scenes
 		delantero.canvasRecords = Records(tiro, new Vector3(0f, 2f, -7f), Quaternion.identity);
 
 		delantero.grupoCursores = Build.Obj("Cursores", root);
-		Build.Obj("cursorPorteria", delantero.grupoCursores.transform, new Vector3(0f, 0f, 22.9f));
+		Mira mira = delantero.gameObject.AddComponent<Mira>();
+		mira.delantero = delantero;
+		mira.cursorPorteria = Build.Obj("cursorPorteria", delantero.grupoCursores.transform).transform;
 		Build.Obj("cursorFlecha", delantero.grupoCursores.transform, new Vector3(0f, -0.5f, 2f));
-		delantero.cursorAltura = Build.Obj("cursorAltura", delantero.grupoCursores.transform, new Vector3(0f, 1.5f, 22.9f));
+		delantero.cursorAltura = Build.Obj("cursorAltura", delantero.grupoCursores.transform);
 
 		delantero.portero = Build.Obj("Portero", null);
 		PorteroIA ia = delantero.portero.AddComponent<PorteroIA>();

@@ -63,15 +63,25 @@ public class ShooterTests
 		GameSession game = ToShooterTraining("FreekicksTrainingButton");
 		DelanteroManager delantero = DelanteroManager.instance;
 
-		for (int kick = 0; kick < 2; kick++)
+		bool goal = false;
+		for (int kick = 0; kick < 6 && !goal; kick++)
 		{
-			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
+			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR || delantero.state == DelanteroManager.st_MOSTRAR_RECORDS);
+			if (delantero.state == DelanteroManager.st_MOSTRAR_RECORDS)
+			{
+				game.Wait(4f);
+				game.Press("AcceptButton");
+				continue;
+			}
 			Transform spot = System.Array.Find(delantero.puntosFaltas, p => p.position == delantero.puntoTiroDelantero.transform.position);
 			Assert.NotNull(spot);
 			Assert.Equal(spot.Find("Barrera").position, BarreraManager.instance.transform.position);
 			Assert.True(BarreraManager.instance.jugadores[1].activeSelf);
-			Kick(game, new Vector3(2f, 1.5f, 0f));
+			int round = delantero.numRonda;
+			Kick(game, new Vector3(-2.8f, 2.2f, 0f));
+			goal = delantero.numRonda > round;
 		}
+		Assert.True(goal);
 		Play.NoExceptions();
 	}
 
