@@ -25,6 +25,19 @@ public class ShooterTests
 		game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR || delantero.state == DelanteroManager.st_MOSTRAR_RECORDS);
 	}
 
+	/// <summary>Waits for the next aim, closing the records window that a miss opens.</summary>
+	static void WaitForAim(GameSession game)
+	{
+		DelanteroManager delantero = DelanteroManager.instance;
+		game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR || delantero.state == DelanteroManager.st_MOSTRAR_RECORDS);
+		if (delantero.state == DelanteroManager.st_MOSTRAR_RECORDS)
+		{
+			game.Wait(4f);
+			game.Press("AcceptButton");
+			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
+		}
+	}
+
 	[Fact]
 	public void PenaltyGoalsScoreUntilAMissShowsTheRecords()
 	{
@@ -66,13 +79,7 @@ public class ShooterTests
 		bool goal = false;
 		for (int kick = 0; kick < 6 && !goal; kick++)
 		{
-			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR || delantero.state == DelanteroManager.st_MOSTRAR_RECORDS);
-			if (delantero.state == DelanteroManager.st_MOSTRAR_RECORDS)
-			{
-				game.Wait(4f);
-				game.Press("AcceptButton");
-				continue;
-			}
+			WaitForAim(game);
 			Transform spot = System.Array.Find(delantero.puntosFaltas, p => p.position == delantero.puntoTiroDelantero.transform.position);
 			Assert.NotNull(spot);
 			Assert.Equal(spot.Find("Barrera").position, BarreraManager.instance.transform.position);
@@ -111,17 +118,11 @@ public class ShooterTests
 		bool targetGoal = false;
 		for (int kick = 0; kick < 12 && !targetGoal; kick++)
 		{
-			game.WaitFor(() => delantero.state == DelanteroManager.st_APUNTAR);
+			WaitForAim(game);
 			GameObject diana = ObjetivosTirador.instance.dianaActiva;
 			int before = ScoreManager.instance.puntuacion;
 			int round = delantero.numRonda;
 			Kick(game, diana.transform.position + Vector3.up * 0.1f);
-			if (delantero.state == DelanteroManager.st_MOSTRAR_RECORDS)
-			{
-				game.Wait(4f);
-				game.Press("AcceptButton");
-				continue;
-			}
 			if (delantero.numRonda > round && !diana.activeSelf)
 			{
 				targetGoal = true;
