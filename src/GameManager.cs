@@ -124,8 +124,8 @@ public class GameManager : MonoBehaviour {
 
 	#region FUNCIONES DE CARGA DE ESCENAS
 	/// <summary>
-	/// Unloads the previously saved scene once the active scene has changed; while a release is
-	/// pending, further calls are ignored.
+	/// Unloads the previously saved scene once the active scene has changed; while a failed unload
+	/// is being retried, further calls are ignored.
 	/// </summary>
 	public void LiberarEscena()
 	{
@@ -135,17 +135,16 @@ public class GameManager : MonoBehaviour {
 
 		escenaActiva = SceneManager.GetActiveScene().buildIndex;
 
-		// If the active scene is still the saved one, nothing is unloaded and the in-progress flag
-		// stays set.
+		// If the active scene is still the saved one, nothing is unloaded.
 		if (escenaActiva != escenaActivaGuardada)
 		{
 			escenaActivaAntigua = escenaActivaGuardada;
 			escenaActivaGuardada = SceneManager.GetActiveScene().buildIndex;
 
-			SceneManager.UnloadScene(escenaActivaAntigua);
-
-			liberacionDeEscenaLista = true;
+			// Only an unload that failed is left for Update to retry.
+			liberacionDeEscenaLista = !SceneManager.UnloadScene(escenaActivaAntigua);
 		}
+		liberacionDeEscenaEnCurso = liberacionDeEscenaLista;
 	}
 
 	/// <summary>

@@ -37,9 +37,9 @@ public class LanguageManager {
 
         Idioma = new Dictionary<string, string>();
         
-		// A saved preference is read only when the system language is supported; otherwise
-		// English, the first entry, is used.
-		if (ComprobarSiExisteIdioma(Application.systemLanguage.ToString()))
+		// A saved preference comes first; without one, the system language is used when it is
+		// supported, and English, the first entry, otherwise.
+		if (PlayerPrefs.HasKey("Language") || ComprobarSiExisteIdioma(Application.systemLanguage.ToString()))
 			idiomaActual = PlayerPrefs.HasKey("Language") ? PlayerPrefs.GetString("Language") : Application.systemLanguage.ToString();
 		else
 			idiomaActual = idiomas[0];

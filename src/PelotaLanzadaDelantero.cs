@@ -116,8 +116,7 @@ public class PelotaLanzadaDelantero : MonoBehaviour {
 		}
 
 
-		// Reads AudioManager.instance before the null check that follows.
-		if (other.gameObject.layer == NUMERO_CAPA_PORTERO && !haTocadoPortero && AudioManager.instance.activoSonido) {
+		if (other.gameObject.layer == NUMERO_CAPA_PORTERO && !haTocadoPortero) {
 			haTocadoPortero = true;
 
 			if (AudioManager.instance != null && AudioManager.instance.activoSonido) {

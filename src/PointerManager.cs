@@ -131,7 +131,7 @@ public class PointerManager : MonoBehaviour
 
         // Moving straight from one button to another unfocuses the previous one and cancels its
         // countdown before focusing the new one.
-        if (oldCollision != ePointerCollision.Null)
+        if (oldCollision != ePointerCollision.Null && oldUIComponent != null)
         {
             oldUIComponent.UnFocus();
             StopFocusTime();
@@ -163,11 +163,14 @@ public class PointerManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only clears the flag; the running countdown notices it on its next tick and hides the timer.
+    /// Clears the flag and stops the running countdown, so that it can't act for the next button;
+    /// its timer notices the flag on its next tick and hides itself.
     /// </summary>
     private void StopFocusTime()
     {
         flgFocusTime = false;
+        if (cFocusTime != null)
+            StopCoroutine(cFocusTime);
         if (oldUIComponent != null)
             oldUIComponent.UnFocus();
     }

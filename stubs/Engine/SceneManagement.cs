@@ -48,11 +48,11 @@ namespace UnityEngine.SceneManagement
 			Runtime.LoadScene(sceneName, i, mode);
 		}
 
-		// Unloads at once; true when the scene is not loaded afterwards (the last loaded scene is never unloaded)
+		// Unloads at once; true when this call unloaded the scene (not for one that is not loaded, nor for the last loaded scene)
 		public static bool UnloadScene(int sceneBuildIndex) => Unload(Runtime.loaded.Find(s => s.buildIndex == sceneBuildIndex));
 		static bool Unload(SceneData s)
 		{
-			if (s == null || !s.loaded) return true;
+			if (s == null || !s.loaded) return false;
 			if (Runtime.loaded.Count <= 1) return false;
 			Runtime.Unload(s);
 			return true;

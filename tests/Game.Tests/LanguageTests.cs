@@ -23,9 +23,10 @@ public class LanguageTests
 	}
 
 	[Fact]
-	public void SavedChoiceCountsOnlyForASupportedSystemLanguage()
+	public void SavedChoiceComesBeforeTheSystemLanguage()
 	{
 		Assert.Equal("Spanish", Language(SystemLanguage.English, "Spanish").idiomaActual);
-		Assert.Equal("English", Language(SystemLanguage.French, "Spanish").idiomaActual);
+		Assert.Equal("Spanish", Language(SystemLanguage.French, "Spanish").idiomaActual);
+		Assert.Equal("English", Language(SystemLanguage.French).idiomaActual);
 	}
 }

@@ -25,6 +25,13 @@ public class MenuTests
 	public void AButtonActsOnlyAfterAFullLook()
 	{
 		GameSession game = Play.Boot();
+		GameObject plain = new GameObject("TaggedPlainObject");
+		plain.tag = "UIButton";
+		plain.transform.SetParent(GameSession.Find("MainButtons").transform, false);
+		plain.transform.localPosition = new Vector3(0f, 2f, 0f);
+		plain.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.5f, 0.05f);
+		game.Look("TaggedPlainObject");
+		game.Wait(0.1f);
 
 		game.Look("TrainingButton");
 		game.Wait(0.5f);
@@ -34,8 +41,17 @@ public class MenuTests
 		game.Wait(1.5f);
 		Assert.Equal(MainMenuManager.st_MENU_PRINCIPAL, MainMenuManager.instance.state);
 
+		game.Look("TrainingButton");
+		game.Wait(0.5f);
+		game.Look("OnlineTournamentButton");
+		game.Wait(0.7f);
+		Assert.Equal(MainMenuManager.st_MENU_PRINCIPAL, MainMenuManager.instance.state);
+		game.Wait(0.5f);
+		Assert.Equal(MainMenuManager.st_MENU_TORNEO_ONLINE_IN, MainMenuManager.instance.state);
+
 		game.Press("TrainingButton");
 		Assert.Equal(MainMenuManager.st_MENU_ENTRENAMIENTO_IN, MainMenuManager.instance.state);
+		Play.NoExceptions();
 	}
 
 	[Fact]
