@@ -650,10 +650,9 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_offlineOutDone)
 			{
 				flg_offlineOutDone = true;
-				// Unlike the other sections, only eDelantero_OUT is set here and eFinSemana_OUT is
-				// left as it was on this Animator.
 				TurnOffShooterTrainingColliders();
 				offlineTournamentAnimations.SetBool("eDelantero_OUT", true);
+				offlineTournamentAnimations.SetBool("eFinSemana_OUT", true);
 			}
 
 			if (flg_onlineInDone)

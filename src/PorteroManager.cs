@@ -220,6 +220,7 @@ public class PorteroManager : MonoBehaviour
     WaitForSeconds                  halfSecondWait                      = new WaitForSeconds(0.5f);
     //---------------------------------------------------------------------------------------
     int                             ultimaRonda                         = -1;
+    int                             ultimaRondaBarrera                  = -1;
     float                           tiempoEntreRondas                   = 2;
 
     /// <summary>
@@ -997,7 +998,7 @@ public class PorteroManager : MonoBehaviour
 					//Cuando hayan más de dos rondas, debe escoger de la lista total
 					//de los lanzadores, pero no puede repetir el mismo
 					else
-						lanzadorIndex = UnityEngine.Random.Range(0, (lanzadores.Count - 1));
+						lanzadorIndex = UnityEngine.Random.Range(0, lanzadores.Count);
 				}
 				lanzadorIndexPrevio = lanzadorIndex;
 				ultimaRonda = rondas;
@@ -1099,7 +1100,7 @@ public class PorteroManager : MonoBehaviour
         {
             cantidadDeBarreras = 2;
         }
-        else if (ultimaRonda != rondas)
+        else if (ultimaRondaBarrera != rondas)
         {
             cantidadDeBarreras = UnityEngine.Random.Range(1, 3);
             if (cantidadDeBarreras == 1)
@@ -1107,6 +1108,9 @@ public class PorteroManager : MonoBehaviour
                 cantidadDeBarreras = 0;
             }
         }
+        // EncenderLanzadorAleatorio has already set ultimaRonda to this round, so the wall keeps
+        // its own.
+        ultimaRondaBarrera = rondas;
 
         // CalculaElchute chooses its pattern range from this count; in tournament free kicks it
         // replaces the count with the tournament's own value.

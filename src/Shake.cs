@@ -23,8 +23,8 @@ public class Shake : MonoBehaviour {
 			// Full strength for the first 75%, then a linear fade. At 87.5% the damper is 0.5.
 			float damper = 1.0f - Mathf.Clamp(4.0f * percentComplete - 3.0f, 0.0f, 1.0f);
 			
-			float x = Random.Range(originalCamPos.x *-1, originalCamPos.x);
-			float y = Random.Range(originalCamPos.y *-1, originalCamPos.y);
+			float x = Random.Range(-1f, 1f);
+			float y = Random.Range(-1f, 1f);
 			
 			x *= magnitude * damper;
 			y *= magnitude * damper;

@@ -1030,6 +1030,7 @@ public class TournamentManager : MonoBehaviour {
             }
         } else {
             textoStartTournament.text = LanguageManager.instance.IdiomaKey("#start_tournament");
+            partidoTorneo = 0;
             ultimoPartidoCompletadoConAnterioridad = -1;
         }
     }

@@ -31,9 +31,9 @@ public class WakeLock : MonoBehaviour {
 		float y=Input.acceleration.y;
 		float z=Input.acceleration.z;
 		
-		float dX = Mathf.Abs(x) -  Mathf.Abs(inputAccX);  
-		float dY = Mathf.Abs(y) -  Mathf.Abs(inputAccY);  
-		float dZ = Mathf.Abs(z) -  Mathf.Abs(inputAccZ);  
+		float dX = Mathf.Abs(x -  inputAccX);  
+		float dY = Mathf.Abs(y -  inputAccY);  
+		float dZ = Mathf.Abs(z -  inputAccZ);  
 		
 		inputAccX = Input.acceleration.x;
 		inputAccY = Input.acceleration.y;

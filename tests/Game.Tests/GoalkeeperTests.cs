@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -132,5 +133,25 @@ public class GoalkeeperTests
 		Assert.Equal(3, PlayerPrefs.GetInt("rondaPortero"));
 		Assert.Equal(0, portero.rondas);
 		Assert.Equal(0f, portero.dificultad);
+	}
+
+	[Fact]
+	public void ANewRoundMayBringTheWallBackWhileTheRoundsOtherKicksHaveNone()
+	{
+		GameSession game = ToGoalkeeperTraining();
+		PorteroManager portero = PorteroManager.instance;
+		game.Wait(2f);
+
+		bool wallInANewRound = false;
+		for (int save = 1; save <= 18; save++)
+		{
+			Shoot(game, portero.pelotaNeutra, portero.guantesMain.position);
+			game.WaitFor(() => portero.state == PorteroManager.st_JUEGO);
+			int players = BarreraManager.instance.jugadores.Count(j => j.activeSelf);
+			if (save % portero.paradasParaSiguienteRonda == 0) wallInANewRound |= players == 2;
+			else if (portero.rondas > 0) Assert.Equal(0, players);
+		}
+		Assert.Equal(6, portero.rondas);
+		Assert.True(wallInANewRound);
 	}
 }

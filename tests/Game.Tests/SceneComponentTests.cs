@@ -42,6 +42,9 @@ public class SceneComponentTests
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		game.Wait(0.1f);
 		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+		game.Tilt(new Vector3(0f, 0f, -1f));
+		game.Wait(GameSession.FrameTime);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 
 		Object.Destroy(GameManager.instance.GetComponent<WakeLock>());
 		game.Wait(GameSession.FrameTime);
@@ -76,13 +79,15 @@ public class SceneComponentTests
 		body.useGravity = false;
 		body.velocity = new Vector3(0f, 0f, 20f);
 
-		bool shaken = false;
+		bool shaken = false, shakenAlongZ = false;
 		for (int i = 0; i < 30; i++)
 		{
 			game.Wait(GameSession.FrameTime);
 			shaken |= camera.position != before;
+			shakenAlongZ |= camera.position.z != before.z;
 		}
 		Assert.True(shaken);
+		Assert.True(shakenAlongZ);
 		Assert.Equal(before, camera.position);
 	}
 

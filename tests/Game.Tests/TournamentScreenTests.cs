@@ -58,6 +58,12 @@ public class TournamentScreenTests
 
 		game.Press("CloseBttn");
 		Assert.False(GameSession.Find("StartBttn").GetComponent<BoxCollider>().enabled);
+		PlayerPrefs.SetInt("#tournament1_Penalty_2Record", 1);
+		PlayerPrefs.SetInt("#tournament1_Penalty_3Record", 3);
+		game.Press("Amateur Cup");
+		Assert.Equal("Start tournament", GameSession.Text("StartBttn/StartBttnText"));
+		Assert.Equal(0, TournamentManager.instance.partidoTorneo);
+		game.Press("CloseBttn");
 		game.Press("BackButton");
 		game.Wait(1f);
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
