@@ -1366,7 +1366,7 @@ public class DelanteroManager : MonoBehaviour {
 
 		// get texts reference
 		UnityEngine.UI.Text roundTitleText = canvasRecords.transform.Find("RecordsWindow/RoundsPanel/RoundsTitle").gameObject.GetComponent<UnityEngine.UI.Text>();
-		roundTitleText.text = "Goals";
+		roundTitleText.text = LanguageManager.instance.IdiomaKey("#goals");
 		UnityEngine.UI.Text roundText = canvasRecords.transform.Find("RecordsWindow/RoundsPanel/RoundsActualNumber").gameObject.GetComponent<UnityEngine.UI.Text>();
 		GameObject recordRoundGameObj = canvasRecords.transform.Find("RecordsWindow/RoundsPanel/RoundsNewRecordText").gameObject;
 		UnityEngine.UI.Text recordRoundText = canvasRecords.transform.Find("RecordsWindow/RoundsPanel/RoundsRecordLabel/RoundsRecordNumber").gameObject.GetComponent<UnityEngine.UI.Text>();

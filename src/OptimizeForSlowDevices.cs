@@ -9,7 +9,7 @@ public class OptimizeForSlowDevices : MonoBehaviour {
 	
 	/// <summary>
 	/// These statics outlive scene loads, so the quality is read from QualityManager only once per
-	/// run and the list keeps entries for destroyed objects.
+	/// run; a destroyed object leaves the list.
 	/// </summary>
 	private static bool isInitialized = false;
 	
@@ -37,6 +37,12 @@ public class OptimizeForSlowDevices : MonoBehaviour {
 	
 	void Update () {
 		
+	}
+	
+	void OnDestroy () {
+		
+		if (listOfComponents != null)
+			listOfComponents.Remove(this);
 	}
 	
 	/// <summary>

@@ -141,7 +141,9 @@ public class ScoreManager : MonoBehaviour {
         floatingScoreText.text = text;
         floatingScoreCanvasGroup.alpha = 1;
         // Label stays fully visible for timeForFadeWait (1 s) and then fades out at speed 1, about
-        // one more second.
+        // one more second. An earlier label's wait is stopped so it can't fade this one early.
+        if (c_waitForFade != null)
+            StopCoroutine(c_waitForFade);
         c_waitForFade = StartCoroutine(waitForFade(timeForFadeWait));
     }
 

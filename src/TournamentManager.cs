@@ -145,9 +145,10 @@ public class TournamentManager : MonoBehaviour {
         // Second round modifiers
         float shooterSpeed = goalkeeperTemp * 0.5f + 0.5f;      // Round 2: Buffed shooter's ball speed
         // A set of modifiers for the first tournament in case that it's the very first time the user plays it
-        if(tournamentId == 0) {
-            // These fixed speeds replace the computed shooter speed only when tournamentId is 0.
-            // They apply before the retry multipliers below, so a retry still lowers them.
+        if(tournamentId == 1) {
+            // These fixed speeds replace the computed shooter speed only in the first tournament
+            // (tournamentId is the array index plus one). They apply before the retry multipliers
+            // below, so a retry still lowers them.
             if(matchIndex == 0) {
                 shooterSpeed = 0.1f;
             } else if(matchIndex == 1) {
@@ -393,12 +394,11 @@ public class TournamentManager : MonoBehaviour {
             #endregion
 
             // With extra time, the shown score is the sum of all stretches. Example: 3-3, then 1-0
-            // in extra time, shows 4-3.
+            // in extra time, shows 4-3. The carried totals keep the earlier stretches only, because
+            // SetResultadosRondas adds this stretch from the arrays.
             if(partidoEnProrroga) {
-                numeroGolesJugadorEmpate = numeroGolesJugadorEmpate + numeroAciertosPlayer;
-                numeroGolesOponenteEmpate = numeroGolesOponenteEmpate + numeroAciertosOponente;
-                numeroAciertosPlayer = numeroGolesJugadorEmpate;
-                numeroAciertosOponente = numeroGolesOponenteEmpate;
+                numeroAciertosPlayer = numeroGolesJugadorEmpate + numeroAciertosPlayer;
+                numeroAciertosOponente = numeroGolesOponenteEmpate + numeroAciertosOponente;
             } else {
                 // Outside extra time the carried totals are cleared, so no leftover from an
                 // earlier match can leak into the next one.
