@@ -835,16 +835,16 @@ public class PorteroManager : MonoBehaviour
             int randomBallChance = UnityEngine.Random.Range(0, 100);
             if (randomBallChance >= (100 - porcentajePelotaBuena))
             {
-                pelotaInstancia = Instantiate(pelotaBuena, lanzadorPosition, lanzadorRotation) as GameObject;
+                pelotaInstancia = Instantiate(pelotaBuena, lanzadorPosition, lanzadorRotation);
             }
             else
             {
-                pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPosition, lanzadorRotation) as GameObject;
+                pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPosition, lanzadorRotation);
             }
         }
         else
         {
-            pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPosition, lanzadorRotation) as GameObject;
+            pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPosition, lanzadorRotation);
         }
 
         // The ball spawns at 2.2 and grows in flight toward 3.411539 (see FixedUpdate).
@@ -915,16 +915,16 @@ public class PorteroManager : MonoBehaviour
             int randomBallChance = UnityEngine.Random.Range(0, 100);
             if (randomBallChance >= (100 - porcentajePelotaBuena))
             {
-                pelotaInstancia = Instantiate(pelotaBuena, lanzadorPenalti.transform.position, lanzadorPenalti.transform.rotation) as GameObject;
+                pelotaInstancia = Instantiate(pelotaBuena, lanzadorPenalti.transform.position, lanzadorPenalti.transform.rotation);
             }
             else
             {
-                pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPenalti.transform.position, lanzadorPenalti.transform.rotation) as GameObject;
+                pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPenalti.transform.position, lanzadorPenalti.transform.rotation);
             }
         }
         else
         {
-            pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPenalti.transform.position, lanzadorPenalti.transform.rotation) as GameObject;
+            pelotaInstancia = Instantiate(pelotaNeutra, lanzadorPenalti.transform.position, lanzadorPenalti.transform.rotation);
         }
 
         Jugador.transform.position = lanzadorPenalti.transform.position;
