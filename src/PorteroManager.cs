@@ -1314,39 +1314,39 @@ public class PorteroManager : MonoBehaviour
 
         // Matched by substring of the clip name, so clip names must keep these words. When several
         // words match, the last check wins.
-        float tiempoerr = slowShotTime;
+        float tiempoEsperaChute = slowShotTime;
         if (Jugador.GetComponent<Animation>().clip.name.Contains("Slow"))
          {
-			tiempoerr = slowShotTime;
+			tiempoEsperaChute = slowShotTime;
 		}
 		if (Jugador.GetComponent<Animation>().clip.name.Contains("Fast"))
         {
-			tiempoerr = fastShotTime;
+			tiempoEsperaChute = fastShotTime;
 		}
 		if (Jugador.GetComponent<Animation>().clip.name.Contains("Paradinha"))
         {
-			tiempoerr = paradinhaShotTime;
+			tiempoEsperaChute = paradinhaShotTime;
 		}
 		if (Jugador.GetComponent<Animation>().clip.name.Contains("Panenka"))
         {
-			tiempoerr = panenkaShotTime;
+			tiempoEsperaChute = panenkaShotTime;
 		}
 		if (Jugador.GetComponent<Animation>().clip.name.Contains("Rabona"))
         {
-			tiempoerr = rabonaShotTime;
+			tiempoEsperaChute = rabonaShotTime;
 		}
 		if (Jugador.GetComponent<Animation>().clip.name.Contains("ChangeFoot"))
         {
-			tiempoerr = pieCambiadoShotTime;
+			tiempoEsperaChute = pieCambiadoShotTime;
 		}
         
         // Holds the idle pose while Chute waits out the lead-in. Chute then plays the clip chosen
         // above.
         Jugador.GetComponent<Animation>().Play("naIdle");
 
-        StartCoroutine(Chute(instancia, tiempoerr, fuerza));
+        StartCoroutine(Chute(instancia, tiempoEsperaChute, fuerza));
         if(juegoConBarrera)
-            StartCoroutine(AnimarBarrera(tiempoerr));
+            StartCoroutine(AnimarBarrera(tiempoEsperaChute));
     }
 
     /// <summary>
