@@ -976,7 +976,7 @@ public class TournamentManager : MonoBehaviour {
             }
 
             EnciendeEstrellasRondaSegunPlayerPref(numEstrellas, go);
-            numeroEstrellasTotales += (float)numEstrellas;
+            numeroEstrellasTotales += numEstrellas;
         }
         // Divides by 12, the most stars four matches can hold (4 x 3). Example: 4 stars give 0.333
         // (one star), 8 give 0.667 (two), 11 give 0.917 (three), and 10 give 0.833 (still two).
@@ -1150,7 +1150,7 @@ public class TournamentManager : MonoBehaviour {
 
                 // Una vez tenemos toda la información del torneo que rellena los botones de la ventana
                 // podemos crear este último.
-                GameObject tournamentButton = (GameObject)Instantiate(prefabTournamentButton, Vector3.zero, Quaternion.identity);
+                GameObject tournamentButton = Instantiate(prefabTournamentButton, Vector3.zero, Quaternion.identity);
                 // Setting transform.parent keeps the world position, so the button starts at the
                 // origin in world space.
                 tournamentButton.transform.parent = panelOfflineTournamentCanvas;
