@@ -300,8 +300,8 @@ public class TournamentManager : MonoBehaviour {
 
                     // These state numbers belong to PorteroManager's own state machine. The next
                     // state is stored first, then state 9 is entered to carry it out.
-                    PorteroManager.instance.nextTournamentState = 6;
-                    PorteroManager.instance.state = 9;
+                    PorteroManager.instance.nextTournamentState = PorteroManager.st_CARGA_ESCENA_DELANTERO;
+                    PorteroManager.instance.state = PorteroManager.st_COMENTARISTA;
                 } else {
                     ComprobarFinPartido();
                 }
@@ -316,8 +316,8 @@ public class TournamentManager : MonoBehaviour {
 
                 // These are DelanteroManager's state numbers: next state 9, entered through state
                 // 10.
-                DelanteroManager.instance.nextTournamentState = 9;
-                DelanteroManager.instance.state = 10;
+                DelanteroManager.instance.nextTournamentState = DelanteroManager.st_CARGA_ESCENA_PORTERO;
+                DelanteroManager.instance.state = DelanteroManager.st_COMENTARISTA;
             }
         }
     }
@@ -374,8 +374,8 @@ public class TournamentManager : MonoBehaviour {
             } else if(PorteroManager.instance.modoJuego == GameManager.ESceneType.Gkppr_Freekicks) {
                 GameManager.instance.tipoEscenaParaActivar = GameManager.ESceneType.Shtr_Freekicks;
             }
-            PorteroManager.instance.nextTournamentState = 6;
-            PorteroManager.instance.state = 9;
+            PorteroManager.instance.nextTournamentState = PorteroManager.st_CARGA_ESCENA_DELANTERO;
+            PorteroManager.instance.state = PorteroManager.st_COMENTARISTA;
         } else {
             #region Cambiar_texto_boton
             // The results button label depends on the outcome: repeat after a loss, next match
@@ -442,18 +442,18 @@ public class TournamentManager : MonoBehaviour {
                 // State 8 is used only when the final was won. Every other ending, including a
                 // loss in the final, takes state 7.
                 if(ultimoPartidoDelTorneo && !debeRejugar)
-                    PorteroManager.instance.nextTournamentState = 8;
+                    PorteroManager.instance.nextTournamentState = PorteroManager.st_MOSTRAR_FELICIDADES_TORNEO_OFFLINE;
                 else
-                    PorteroManager.instance.nextTournamentState = 7;
+                    PorteroManager.instance.nextTournamentState = PorteroManager.st_MOSTRAR_RESULTADOS_TORNEO_OFFLINE;
 
-                PorteroManager.instance.state = 9;
+                PorteroManager.instance.state = PorteroManager.st_COMENTARISTA;
             } else {
                 if(ultimoPartidoDelTorneo && !debeRejugar) {
-                    DelanteroManager.instance.nextTournamentState = 8;
+                    DelanteroManager.instance.nextTournamentState = DelanteroManager.st_MOSTRAR_FELICIDADES_TORNEO_OFFLINE;
                 } else {
-                    DelanteroManager.instance.nextTournamentState = 7;
+                    DelanteroManager.instance.nextTournamentState = DelanteroManager.st_MOSTRAR_RESULTADOS_TORNEO_OFFLINE;
                 }
-                DelanteroManager.instance.state = 10;
+                DelanteroManager.instance.state = DelanteroManager.st_COMENTARISTA;
             }
             
             // Desbloqueamos la carga de una nueva ventana de resultados
@@ -680,7 +680,7 @@ public class TournamentManager : MonoBehaviour {
             if(MatchManager.instance.GetMatchMode() == MatchManager.eMatchMode.goalkeeperMode) {
                 // In goalkeeper mode the restart goes through PorteroManager state 6. Otherwise
                 // the match mode is switched back to shooter.
-                PorteroManager.instance.state = 6;
+                PorteroManager.instance.state = PorteroManager.st_CARGA_ESCENA_DELANTERO;
             } else {
                 MatchManager.instance.SetMatchMode(MatchManager.eMatchMode.shooterMode);
             }
