@@ -551,29 +551,29 @@ public class TournamentManager : MonoBehaviour {
         // The opponent's team key comes from the match that is being played now. partidoTorneo
         // must be a valid match index.
         string idOponente = DevuelveEquipoSegunID(datosTorneoActual.matches[partidoTorneo].opponentClothesItemId);
-        int numeroFallosJugador = 0;
-        int numeroFallosRival = 0;
+        int numeroGolesJugador = 0;
+        int numeroGolesRival = 0;
         int golesJugadorEmpate = numeroGolesJugadorEmpate;
         int golesOponenteEmpate = numeroGolesOponenteEmpate;
 
-        // Despite the local names, these loops count goals (value 1), not misses.
+        // These loops count goals (value 1).
         foreach(int nResultadoJugador in resultadosRondaPlayer) {
             if(nResultadoJugador == 1)
-                ++numeroFallosJugador;
+                ++numeroGolesJugador;
         }
 
         foreach(int nResultadoOponente in resultadosRondaEnemy) {
             if(nResultadoOponente == 1)
-                ++numeroFallosRival;
+                ++numeroGolesRival;
         }
 
         // Extra-time display adds the carried totals to the goals of the current stretch. This
         // matches the arithmetic in ComprobarFinPartido.
         if(partidoEnProrroga) {
-            golesJugadorEmpate = golesJugadorEmpate + numeroFallosJugador;
-            golesOponenteEmpate = golesOponenteEmpate + numeroFallosRival;
-            numeroFallosJugador = golesJugadorEmpate;
-            numeroFallosRival = golesOponenteEmpate;
+            golesJugadorEmpate = golesJugadorEmpate + numeroGolesJugador;
+            golesOponenteEmpate = golesOponenteEmpate + numeroGolesRival;
+            numeroGolesJugador = golesJugadorEmpate;
+            numeroGolesRival = golesOponenteEmpate;
         } else {
             golesJugadorEmpate = 0;
             golesOponenteEmpate = 0;
@@ -584,8 +584,8 @@ public class TournamentManager : MonoBehaviour {
             go.transform.Find("Puntuacion/Marcador/MarcadorTorneo/Score/ScoreJugador").GetComponent<Text>().text = golesJugadorEmpate.ToString();
             go.transform.Find("Puntuacion/Marcador/MarcadorTorneo/Score/ScoreOponente").GetComponent<Text>().text = golesOponenteEmpate.ToString();
         } else {
-            go.transform.Find("Puntuacion/Marcador/MarcadorTorneo/Score/ScoreJugador").GetComponent<Text>().text = numeroFallosJugador.ToString();
-            go.transform.Find("Puntuacion/Marcador/MarcadorTorneo/Score/ScoreOponente").GetComponent<Text>().text = numeroFallosRival.ToString();
+            go.transform.Find("Puntuacion/Marcador/MarcadorTorneo/Score/ScoreJugador").GetComponent<Text>().text = numeroGolesJugador.ToString();
+            go.transform.Find("Puntuacion/Marcador/MarcadorTorneo/Score/ScoreOponente").GetComponent<Text>().text = numeroGolesRival.ToString();
         }
 
         // Each kick slot maps to the child object "Ronda_i". An unplayed slot (-1) hides both
