@@ -805,29 +805,29 @@ public class TournamentManager : MonoBehaviour {
     private void InicializaTorneosOffline(TextAsset data) {
         // The file is a JSON array of tournaments. Each one has tournament_literal_name and a
         // matches array, and each match has clothes ids and a players array.
-        var k = JSON.Parse(data.ToString());
-        offlineTournaments = new OfflineTournament[k.Count];
-        for(int i = 0; i < k.Count; i++) {
+        var torneosJson = JSON.Parse(data.ToString());
+        offlineTournaments = new OfflineTournament[torneosJson.Count];
+        for(int i = 0; i < torneosJson.Count; i++) {
             offlineTournaments[i] = new OfflineTournament();
-            offlineTournaments[i].literalName = k[i]["tournament_literal_name"];
+            offlineTournaments[i].literalName = torneosJson[i]["tournament_literal_name"];
             // Names are collected in file order, so a tournament's position in the file is its
             // index everywhere else.
             tournamentNames.Add(offlineTournaments[i].literalName);
 
-            offlineTournaments[i].matches = new OfflineTournamentMatch[k[i]["matches"].Count];
-            for(int j = 0; j < k[i]["matches"].Count; j++) {
+            offlineTournaments[i].matches = new OfflineTournamentMatch[torneosJson[i]["matches"].Count];
+            for(int j = 0; j < torneosJson[i]["matches"].Count; j++) {
 
                 offlineTournaments[i].matches[j] = new OfflineTournamentMatch();
                 // Ids are stored as strings and parsed with int.Parse. A value that is not a
                 // number throws and stops the loading.
-                offlineTournaments[i].matches[j].opponentClothesItemId = int.Parse(k[i]["matches"][j]["team_clothes_id"]);
-                offlineTournaments[i].matches[j].opponentGoalkeeperClothesItemId = int.Parse(k[i]["matches"][j]["goalkeeper_clothes_id"]);
+                offlineTournaments[i].matches[j].opponentClothesItemId = int.Parse(torneosJson[i]["matches"][j]["team_clothes_id"]);
+                offlineTournaments[i].matches[j].opponentGoalkeeperClothesItemId = int.Parse(torneosJson[i]["matches"][j]["goalkeeper_clothes_id"]);
 
-                offlineTournaments[i].matches[j].players = new OfflineTournamentPlayer[k[i]["matches"][j]["players"].Count];
-                for(int a = 0; a < k[i]["matches"][j]["players"].Count; a++) {
+                offlineTournaments[i].matches[j].players = new OfflineTournamentPlayer[torneosJson[i]["matches"][j]["players"].Count];
+                for(int a = 0; a < torneosJson[i]["matches"][j]["players"].Count; a++) {
                     offlineTournaments[i].matches[j].players[a] = new OfflineTournamentPlayer();
-                    offlineTournaments[i].matches[j].players[a].playerName = k[i]["matches"][j]["players"][a]["name"];
-                    offlineTournaments[i].matches[j].players[a].playerLookId = int.Parse(k[i]["matches"][j]["players"][a]["look"]);
+                    offlineTournaments[i].matches[j].players[a].playerName = torneosJson[i]["matches"][j]["players"][a]["name"];
+                    offlineTournaments[i].matches[j].players[a].playerLookId = int.Parse(torneosJson[i]["matches"][j]["players"][a]["look"]);
                 }
             }
         }
