@@ -1100,12 +1100,12 @@ public class TournamentManager : MonoBehaviour {
     /// </summary>
     private void CreaCanvasTorneos() {
 
-        // The grid is 5 rows by 4 columns, which is 20 buttons. The data file must therefore hold
+        // The grid is 5 columns by 4 rows, which is 20 buttons. The data file must therefore hold
         // at least 20 tournaments, or the lookup below fails.
-        int filasTotales = 5;
+        int columnasTotales = 5;
         int rondasTotales = 4;
 
-        for(int fila = 0; fila < filasTotales; fila++) {
+        for(int columna = 0; columna < columnasTotales; columna++) {
             for(int ronda = 0; ronda < rondasTotales; ronda++) {
 
                 bool lockedTournament = true;
@@ -1116,8 +1116,8 @@ public class TournamentManager : MonoBehaviour {
                 #region Comprobamos_locked_button
                 int suma = 0;
 
-                // suma is ronda * 5 - 1, so the index is ronda * 5 + fila. Tournaments run down
-                // each column. Example: row 2, column 1 gives 4 + 3 = 7.
+                // suma is ronda * 5 - 1, so the index is ronda * 5 + columna. Tournaments run along
+                // each row. Example: column 2, row 1 gives 4 + 3 = 7.
                 switch(ronda) {
                     case 0:
                         suma = -1;
@@ -1133,7 +1133,7 @@ public class TournamentManager : MonoBehaviour {
                         break;
                 }
 
-                numeroTorneoSegunRonda = suma + (fila + 1);
+                numeroTorneoSegunRonda = suma + (columna + 1);
 
                 if(GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Penalty) {
                     // Si los el torneo numero numeroTorneo es mayor al numero de torneos desbloqueados, dejamos el boton locked
@@ -1154,7 +1154,7 @@ public class TournamentManager : MonoBehaviour {
                 // Setting transform.parent keeps the world position, so the button starts at the
                 // origin in world space.
                 tournamentButton.transform.parent = panelOfflineTournamentCanvas;
-                tournamentButton.GetComponent<OfflineTournamentButton>().SetButtonParameters(fila, ronda, offlineTournaments[numeroTorneoSegunRonda].literalName, LanguageManager.instance.IdiomaKey(offlineTournaments[numeroTorneoSegunRonda].literalName), 0, lockedTournament);
+                tournamentButton.GetComponent<OfflineTournamentButton>().SetButtonParameters(columna, ronda, offlineTournaments[numeroTorneoSegunRonda].literalName, LanguageManager.instance.IdiomaKey(offlineTournaments[numeroTorneoSegunRonda].literalName), 0, lockedTournament);
 
                 // The collider is added by code and sized in UI units. Update and the window logic
                 // switch it on and off.
