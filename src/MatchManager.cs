@@ -473,13 +473,13 @@ public class MatchManager : MonoBehaviour
         }
 
 
-        GameObject estrellasRondaOldTextureController = canvasResultadosTorneos.transform.Find 
+        GameObject estrellasRonda1 = canvasResultadosTorneos.transform.Find 
         ("ResultsWindow/TournamentProgressPanel/InfoRondas/SweetSixteen/EstrellasRonda").gameObject;
-        GameObject estrellasRondaNewTextureController = canvasResultadosTorneos.transform.Find 
+        GameObject estrellasRonda2 = canvasResultadosTorneos.transform.Find 
         ("ResultsWindow/TournamentProgressPanel/InfoRondas/Quarter/EstrellasRonda").gameObject;
-        GameObject estrellasRondaNewNewTextureController = canvasResultadosTorneos.transform.Find 
+        GameObject estrellasRonda3 = canvasResultadosTorneos.transform.Find 
         ("ResultsWindow/TournamentProgressPanel/InfoRondas/SemiFinal/EstrellasRonda").gameObject;
-        GameObject estrellasRondaNewNewNewTextureController = canvasResultadosTorneos.transform.Find 
+        GameObject estrellasRonda4 = canvasResultadosTorneos.transform.Find 
         ("ResultsWindow/TournamentProgressPanel/InfoRondas/Final/EstrellasRonda").gameObject;
 
       // A value of 3 or more lights all three stars. For 1 or 2 the remaining stars are left as
@@ -490,27 +490,27 @@ public class MatchManager : MonoBehaviour
                 // Poner estrellas a las de ronda
                 if (numEstrellasRonda > 0) {
                 if (numEstrellasRonda == 1) {
-                    estrellasRondaOldTextureController.transform.Find("Estrella_1")
+                    estrellasRonda1.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else if (numEstrellasRonda == 2) {
-                    estrellasRondaOldTextureController.transform.Find("Estrella_1")
+                    estrellasRonda1.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaOldTextureController.transform.Find("Estrella_2")
+                    estrellasRonda1.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else {
-                    estrellasRondaOldTextureController.transform.Find("Estrella_1")
+                    estrellasRonda1.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaOldTextureController.transform.Find("Estrella_2")
+                    estrellasRonda1.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaOldTextureController.transform.Find("Estrella_3")
+                    estrellasRonda1.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 }
             } else {
-                estrellasRondaOldTextureController.transform.Find("Estrella_1")
+                estrellasRonda1.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                estrellasRondaOldTextureController.transform.Find("Estrella_2")
+                estrellasRonda1.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                estrellasRondaOldTextureController.transform.Find("Estrella_3")
+                estrellasRonda1.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaVacia;
             }
             break;
@@ -520,27 +520,27 @@ public class MatchManager : MonoBehaviour
                 // Poner estrellas a las de ronda
                 if (numEstrellasRonda > 0) {
                 if (numEstrellasRonda == 1) {
-                    estrellasRondaNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda2.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else if (numEstrellasRonda == 2) {
-                    estrellasRondaNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda2.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewTextureController.transform.Find("Estrella_2")
+                    estrellasRonda2.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else {
-                    estrellasRondaNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda2.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewTextureController.transform.Find("Estrella_2")
+                    estrellasRonda2.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewTextureController.transform.Find("Estrella_3")
+                    estrellasRonda2.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 }
             } else {
-                estrellasRondaNewTextureController.transform.Find("Estrella_1")
+                estrellasRonda2.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                estrellasRondaNewTextureController.transform.Find("Estrella_2")
+                estrellasRonda2.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                estrellasRondaNewTextureController.transform.Find("Estrella_3")
+                estrellasRonda2.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaVacia;
             }
             break;
@@ -550,27 +550,27 @@ public class MatchManager : MonoBehaviour
                 // Poner estrellas a las de ronda
                 if (numEstrellasRonda > 0) {
                 if (numEstrellasRonda == 1) {
-                    estrellasRondaNewNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda3.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else if (numEstrellasRonda == 2) {
-                    estrellasRondaNewNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda3.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewNewTextureController.transform.Find("Estrella_2")
+                    estrellasRonda3.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else {
-                    estrellasRondaNewNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda3.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewNewTextureController.transform.Find("Estrella_2")
+                    estrellasRonda3.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewNewTextureController.transform.Find("Estrella_3")
+                    estrellasRonda3.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 }
             } else {
-                estrellasRondaNewNewTextureController.transform.Find("Estrella_1")
+                estrellasRonda3.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                estrellasRondaNewNewTextureController.transform.Find("Estrella_2")
+                estrellasRonda3.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                estrellasRondaNewNewTextureController.transform.Find("Estrella_3")
+                estrellasRonda3.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaVacia;
             }
             break;
@@ -580,27 +580,27 @@ public class MatchManager : MonoBehaviour
                 // Poner estrellas a las de ronda
                 if (numEstrellasRonda > 0) {
                 if (numEstrellasRonda == 1) {
-                    estrellasRondaNewNewNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda4.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else if (numEstrellasRonda == 2) {
-                    estrellasRondaNewNewNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda4.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewNewNewTextureController.transform.Find("Estrella_2")
+                    estrellasRonda4.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 } else {
-                    estrellasRondaNewNewNewTextureController.transform.Find("Estrella_1")
+                    estrellasRonda4.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewNewNewTextureController.transform.Find("Estrella_2")
+                    estrellasRonda4.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaLlena;
-                    estrellasRondaNewNewNewTextureController.transform.Find("Estrella_3")
+                    estrellasRonda4.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaLlena;
                 }
             } else {
-                estrellasRondaNewNewNewTextureController.transform.Find("Estrella_1")
+                estrellasRonda4.transform.Find("Estrella_1")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                 estrellasRondaNewNewNewTextureController.transform.Find("Estrella_2")
+                 estrellasRonda4.transform.Find("Estrella_2")
                         .GetComponent<Image>().sprite = estrellaVacia;
-                 estrellasRondaNewNewNewTextureController.transform.Find("Estrella_3")
+                 estrellasRonda4.transform.Find("Estrella_3")
                         .GetComponent<Image>().sprite = estrellaVacia;
             }
             break;
