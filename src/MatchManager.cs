@@ -430,19 +430,19 @@ public class MatchManager : MonoBehaviour
 
         // Stays empty for any loaded scene type other than penalty or free kicks, and the reads
         // and writes below then use that empty key.
-        string nombreController = string.Empty;
+        string clavePlayerPref = string.Empty;
 
         if (GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Penalty) {
-            nombreController = TournamentManager.instance.datosTorneoActual.literalName + "_Penalty_" + ronda;
+            clavePlayerPref = TournamentManager.instance.datosTorneoActual.literalName + "_Penalty_" + ronda;
 
             if (esRecord)
-                nombreController += "Record";
+                clavePlayerPref += "Record";
 
         } else if (GameManager.instance.torneoCargado == GameManager.ESceneType.Shtr_Freekicks) {
-            nombreController = TournamentManager.instance.datosTorneoActual.literalName + "_Freekicks_" + ronda;
+            clavePlayerPref = TournamentManager.instance.datosTorneoActual.literalName + "_Freekicks_" + ronda;
 
             if (esRecord)
-                nombreController += "Record";
+                clavePlayerPref += "Record";
         }
 
         int numEstrellasRonda = 0;
@@ -452,23 +452,23 @@ public class MatchManager : MonoBehaviour
         if (ronda == TournamentManager.instance.partidoTorneo) {
             // Es la ronda que se acaba de jugar
             numEstrellasRonda = numEstrellasRondaActual;
-            PlayerPrefs.SetInt(nombreController, numEstrellasRondaActual);
+            PlayerPrefs.SetInt(clavePlayerPref, numEstrellasRondaActual);
 
             if (!esRecord) {
             
-                if(PlayerPrefs.HasKey(nombreController + "Record")) {
-                    if (numEstrellasRondaActual > PlayerPrefs.GetInt(nombreController + "Record")) {
-                        PlayerPrefs.SetInt(nombreController + "Record", numEstrellasRondaActual);
+                if(PlayerPrefs.HasKey(clavePlayerPref + "Record")) {
+                    if (numEstrellasRondaActual > PlayerPrefs.GetInt(clavePlayerPref + "Record")) {
+                        PlayerPrefs.SetInt(clavePlayerPref + "Record", numEstrellasRondaActual);
                     }
                                 
                 } else {
-                    PlayerPrefs.SetInt(nombreController + "Record", numEstrellasRondaActual);
+                    PlayerPrefs.SetInt(clavePlayerPref + "Record", numEstrellasRondaActual);
                 }
 
             }
         } else {
             // Me la estoy saltando porque he ganado esta ronda antes
-            numEstrellasRonda = PlayerPrefs.GetInt(nombreController);
+            numEstrellasRonda = PlayerPrefs.GetInt(clavePlayerPref);
 
         }
 
