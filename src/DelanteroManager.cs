@@ -903,7 +903,7 @@ public class DelanteroManager : MonoBehaviour {
 
 		// Instanciamos el porero en la posición y rotación del objeto "InstanciaPorteroPunto".
 		// Nos guardaremos una referencia del portero instanciado para poder moverlo.
-		instanciaPortero = (GameObject)Instantiate(portero, Vector3.zero, Quaternion.Euler(new Vector3(nuevaRotacionPorteroOriginal.x,nuevaRotacionPorteroLookat.y,nuevaRotacionPorteroOriginal.z)));
+		instanciaPortero = Instantiate(portero, Vector3.zero, Quaternion.Euler(new Vector3(nuevaRotacionPorteroOriginal.x,nuevaRotacionPorteroLookat.y,nuevaRotacionPorteroOriginal.z)));
 
 		if( modoJuego == GameManager.ESceneType.Shtr_Penalty || modoJuego == GameManager.ESceneType.Shtr_Freekicks ){
 			TorneoManager.torneo = TournamentManager.instance.DevuelveIDTorneoSegunKey(TournamentManager.instance.datosTorneoActual.literalName);
@@ -925,7 +925,7 @@ public class DelanteroManager : MonoBehaviour {
 		PintarPlayer.instance.PintarPortero(TorneoManager.torneo + "," + TorneoManager.partido + "," + "0",  instanciaPortero.transform.Find("c_Goalkeeper").GetComponent<Renderer>());
 
 		// inicialize the ball with the parameters of initial shoot point to generate a new shoot
-		GameObject ball = (GameObject)Instantiate( pelota, instanciador.transform.position, instanciador.transform.rotation );
+		GameObject ball = Instantiate( pelota, instanciador.transform.position, instanciador.transform.rotation );
 
 		// reference the instance
 		instanciaPelota = ball;

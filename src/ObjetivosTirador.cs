@@ -188,7 +188,7 @@ public class ObjetivosTirador : MonoBehaviour {
 	/// </summary>
 	public void InstanciaDianaRota(){
 		dianaActiva.SetActive (false);
-		GameObject instance = Instantiate (roturaDiana, dianaActiva.transform.position, dianaActiva.transform.rotation) as GameObject;
+		GameObject instance = Instantiate (roturaDiana, dianaActiva.transform.position, dianaActiva.transform.rotation);
 		Rigidbody[] rbList = instance.GetComponentsInChildren <Rigidbody> ();
 		foreach (Rigidbody rb in rbList) {
 			// Pieces are pushed away from the ball's position with force 500 within radius 100, so
