@@ -925,10 +925,7 @@ public class DelanteroManager : MonoBehaviour {
 		PintarPlayer.instance.PintarPortero(TorneoManager.torneo + "," + TorneoManager.partido + "," + "0",  instanciaPortero.transform.Find("c_Goalkeeper").GetComponent<Renderer>());
 
 		// inicialize the ball with the parameters of initial shoot point to generate a new shoot
-		GameObject ball = Instantiate( pelota, instanciador.transform.position, instanciador.transform.rotation );
-
-		// reference the instance
-		instanciaPelota = ball;
+		instanciaPelota = Instantiate( pelota, instanciador.transform.position, instanciador.transform.rotation );
 
 		rigidbodyComponent = instanciaPelota.GetComponent<Rigidbody>();
 
@@ -963,7 +960,6 @@ public class DelanteroManager : MonoBehaviour {
 		float p1;
 		float p2;
 		float p3;
-		int mel;
 
 		float velocidad = multiplicadorFChute;
 		float efecto = v_CorreccionChute.magnitude;
@@ -975,9 +971,7 @@ public class DelanteroManager : MonoBehaviour {
 		p2 = Mathf.Lerp(0, 20, (efecto));
 		p3 = Mathf.Lerp(0, 50, (direccion/2));
 
-		mel = (int)(p1+p2+p3);
-		
-		return mel;
+		return (int)(p1+p2+p3);
 	}
 
 
