@@ -197,7 +197,7 @@ public class DelanteroManager : MonoBehaviour {
 	private Renderer flechaSombraRenderer;
 
 	// a flag to control the shoot
-	private bool flag = true;
+	private bool lanzamientoPendiente = true;
 	
 	// a flag to control the power recharge
 	private bool chuteNuevo = true;
@@ -449,9 +449,9 @@ public class DelanteroManager : MonoBehaviour {
 			if(limpiezaIniciada)
 				return;
 			
-			// flag is cleared inside Shoot_FK on its first run, so the launch impulse is applied
-			// once. The effect force and torque are then added on every physics step.
-			if(flag)
+			// lanzamientoPendiente is cleared inside Shoot_FK on its first run, so the launch impulse
+			// is applied once. The effect force and torque are then added on every physics step.
+			if(lanzamientoPendiente)
 				StartCoroutine(Shoot_FK (v_DireccionChute, multiplicadorFChute, v_CorreccionChute));
 			
 			if(addEffectForce)
@@ -474,7 +474,7 @@ public class DelanteroManager : MonoBehaviour {
 	/// <param name="initSpeed">Speed.</param>
 	/// <param name="newEffectForce">Effect.</param>
 	IEnumerator Shoot_FK ( Vector3 direction, float initSpeed, Vector3 newEffectForce ) {
-		flag = false;
+		lanzamientoPendiente = false;
 		trailRenderer.enabled = true;
 		rigidbodyComponent.useGravity = true;
 		rigidbodyComponent.isKinematic = false;
@@ -507,7 +507,7 @@ public class DelanteroManager : MonoBehaviour {
 			return;
 		}
 
-		flag = true;
+		lanzamientoPendiente = true;
 
 		// normalice the value to get the same direction those fix the game arearea
 		v_DireccionChute = v_DireccionChute.normalized;
@@ -552,7 +552,7 @@ public class DelanteroManager : MonoBehaviour {
 		barrerasInstanciados = new List<GameObject>();
 
 		// a flag to control the shoot
-		flag = true;
+		lanzamientoPendiente = true;
 
 		percentNecesario = 0f;
 		addEffectForce = false;
