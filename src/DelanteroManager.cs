@@ -804,8 +804,8 @@ public class DelanteroManager : MonoBehaviour {
 				// Barriers are destroyed only in training. Outside training the list is never
 				// filled in this class.
 				if(barrerasInstanciados.Count != 0){
-					foreach(GameObject barreras in barrerasInstanciados){
-						Destroy(barreras);
+					foreach(GameObject barrera in barrerasInstanciados){
+						Destroy(barrera);
 					}
 					barrerasInstanciados.Clear();
 				}
@@ -957,9 +957,9 @@ public class DelanteroManager : MonoBehaviour {
 	/// Example: speed 15, effect 0.5 and point (0.8, 0.6) give 22.5 + 10 + 35 = 67.
 	/// </summary>
 	private int CalcularCalidadChute( Vector2 puntoPasoPelota ){
-		float p1;
-		float p2;
-		float p3;
+		float puntosVelocidad;
+		float puntosEfecto;
+		float puntosDireccion;
 
 		float velocidad = multiplicadorFChute;
 		float efecto = v_CorreccionChute.magnitude;
@@ -967,11 +967,11 @@ public class DelanteroManager : MonoBehaviour {
 		// height. A shot at (-0.8, 0.8) scores 0 here.
 		float direccion = Mathf.Abs(puntoPasoPelota.y + puntoPasoPelota.x);
 
-		p1 = Mathf.Lerp(0, 30, (velocidad/20));
-		p2 = Mathf.Lerp(0, 20, (efecto));
-		p3 = Mathf.Lerp(0, 50, (direccion/2));
+		puntosVelocidad = Mathf.Lerp(0, 30, (velocidad/20));
+		puntosEfecto = Mathf.Lerp(0, 20, (efecto));
+		puntosDireccion = Mathf.Lerp(0, 50, (direccion/2));
 
-		return (int)(p1+p2+p3);
+		return (int)(puntosVelocidad+puntosEfecto+puntosDireccion);
 	}
 
 
