@@ -188,8 +188,8 @@ public class ObjetivosTirador : MonoBehaviour {
 	/// </summary>
 	public void InstanciaDianaRota(){
 		dianaActiva.SetActive (false);
-		GameObject instance = Instantiate (roturaDiana, dianaActiva.transform.position, dianaActiva.transform.rotation);
-		Rigidbody[] rbList = instance.GetComponentsInChildren <Rigidbody> ();
+		GameObject dianaRota = Instantiate (roturaDiana, dianaActiva.transform.position, dianaActiva.transform.rotation);
+		Rigidbody[] rbList = dianaRota.GetComponentsInChildren <Rigidbody> ();
 		foreach (Rigidbody rb in rbList) {
 			// Pieces are pushed away from the ball's position with force 500 within radius 100, so
 			// they fly in the direction of the shot.
