@@ -148,8 +148,7 @@ public class MainMenuManager : MonoBehaviour
 		GameManager.instance.cardboardPrefab.transform.position = new Vector3(0f, 3.25f, -51f);
 		GameManager.instance.cardboardPrefab.transform.rotation = Quaternion.Euler(new Vector3(0f, -90f, 0f));
 
-		string path = null;
-		path = "Head/";
+		string path = "Head/";
 
 		// Find returns null when the child is missing, so this throws unless the rig has
 		// Head/CanvasHead/PuntoCursor. The cursor is turned back on in case a previous scene hid

@@ -111,8 +111,7 @@ public class QualityManager : MonoBehaviour {
     /// </summary>
     private calidadJuego CalidadQualityToEnum()
     {
-        int calidadlevel = QualitySettings.GetQualityLevel();
-        switch (calidadlevel)
+        switch (QualitySettings.GetQualityLevel())
         {
             case 1:
                 return calidadJuego.baja;
