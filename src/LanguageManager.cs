@@ -95,12 +95,12 @@ public class LanguageManager {
 	/// Cycles to the next language, wraps from the last back to the first, and saves the choice.
 	/// </summary>
 	public void CambiarIdioma() {
-		int aux = idiomas.IndexOf(idiomaActual);
+		int indiceActual = idiomas.IndexOf(idiomaActual);
 
-		if (aux == (idiomas.Count - 1))
+		if (indiceActual == (idiomas.Count - 1))
 			idiomaActual = idiomas[0];
 		else
-			idiomaActual = idiomas[aux + 1];
+			idiomaActual = idiomas[indiceActual + 1];
 
 		PlayerPrefs.SetString("Language", idiomaActual);
 
