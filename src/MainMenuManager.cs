@@ -276,10 +276,10 @@ public class MainMenuManager : MonoBehaviour
 				// The focused section's main button is disabled so it cannot be pressed again
 				// while it is open; the other three are re-enabled in case an earlier section had
 				// turned them off.
-				TurnOffMainGoalkeeperTrainingButton();
-				TurnOnMainShooterTrainingButton();
-				TurnOnMainOfflineChampionshipButton();
-				TurnOnMainWeekendChampionshipButton();
+				TurnOffMainTrainingButton();
+				TurnOnMainOfflineTournamentButton();
+				TurnOnMainOnlineTournamentButton();
+				TurnOnMainFinalKickButton();
 			}
 
 			// Espera a que la animación concluya para activar los colliders de este panel
@@ -294,7 +294,7 @@ public class MainMenuManager : MonoBehaviour
 				if (trainingAnimations.GetCurrentAnimatorStateInfo(0).IsName("PanelOpcionesEntrenamientoPortero_Idle_2"))
 				{
 					flg_trainingInAnimDone = true;
-					TurnOnGoalkeeperTrainingColliders();
+					TurnOnTrainingColliders();
 				}
 			}
 
@@ -312,7 +312,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_offlineOutDone)
 			{
 				flg_offlineOutDone = true;
-				TurnOffShooterTrainingColliders();
+				TurnOffOfflineTournamentColliders();
 				offlineTournamentAnimations.SetBool("eDelantero_OUT", true);
 				offlineTournamentAnimations.SetBool("eFinSemana_OUT", true);
 			}
@@ -328,7 +328,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_onlineOutDone)
 			{
 				flg_onlineOutDone = true;
-				TurnOffOfflineChampionshipColliders();
+				TurnOffOnlineTournamentColliders();
 				onlineTournamentAnimations.SetBool("eCampeonato_OUT", true);
 			}
 
@@ -343,7 +343,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_finalKickOutDone)
 			{
 				flg_finalKickOutDone = true;
-				TurnOffWeekendChampionshipColliders();
+				TurnOffFinalKickColliders();
 				finalKickAnimations.SetBool("eFinSemana_OUT", true);
 			}
 
@@ -391,10 +391,10 @@ public class MainMenuManager : MonoBehaviour
 				offlineTournamentAnimations.SetBool("eDelantero_IN", true);
 				offlineTournamentAnimations.SetBool("eFinSemana_IN", true);
 
-				TurnOffMainShooterTrainingButton();
-				TurnOnMainGoalkeeperTrainingButton();
-				TurnOnMainOfflineChampionshipButton();
-				TurnOnMainWeekendChampionshipButton();
+				TurnOffMainOfflineTournamentButton();
+				TurnOnMainTrainingButton();
+				TurnOnMainOnlineTournamentButton();
+				TurnOnMainFinalKickButton();
 			}
 
 			// Espera a que la animación concluya para activar los colliders de este panel
@@ -409,7 +409,7 @@ public class MainMenuManager : MonoBehaviour
 				    offlineTournamentAnimations.GetCurrentAnimatorStateInfo(0).IsName("PanelOpcionesTorneoFinSemana_Idle_2"))
 				{
 					flg_offlineInAnimDone = true;
-					TurnOnShooterTrainingColliders();
+					TurnOnOfflineTournamentColliders();
 				}
 			}
 
@@ -425,7 +425,7 @@ public class MainMenuManager : MonoBehaviour
 			{
 				flg_trainingOutDone = true;
 
-				TurnOffGoalkeeperTrainingColliders();
+				TurnOffTrainingColliders();
 				trainingAnimations.SetBool("ePortero_OUT", true);
 			}
 
@@ -440,7 +440,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_onlineOutDone)
 			{
 				flg_onlineOutDone = true;
-				TurnOffOfflineChampionshipColliders();
+				TurnOffOnlineTournamentColliders();
 				onlineTournamentAnimations.SetBool("eCampeonato_OUT", true);
 			}
 
@@ -455,7 +455,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_finalKickOutDone)
 			{
 				flg_finalKickOutDone = true;
-				TurnOffWeekendChampionshipColliders();
+				TurnOffFinalKickColliders();
 				finalKickAnimations.SetBool("eFinSemana_OUT", true);
 			}
 
@@ -500,10 +500,10 @@ public class MainMenuManager : MonoBehaviour
 				flg_onlineInDone = true;
 				onlineTournamentAnimations.SetBool("eCampeonato_IN", true);
 
-				TurnOffMainOfflineChampionshipButton();
-				TurnOnMainGoalkeeperTrainingButton();
-				TurnOnMainShooterTrainingButton();
-				TurnOnMainWeekendChampionshipButton();
+				TurnOffMainOnlineTournamentButton();
+				TurnOnMainTrainingButton();
+				TurnOnMainOfflineTournamentButton();
+				TurnOnMainFinalKickButton();
 			}
 
 			// Espera a que la animación concluya para activar los colliders de este panel
@@ -512,7 +512,7 @@ public class MainMenuManager : MonoBehaviour
 				if (onlineTournamentAnimations.GetCurrentAnimatorStateInfo(0).IsName("PanelOpcionesCampeonatoOffline_Idle_2"))
 				{
 					flg_onlineInAnimDone = true;
-					TurnOnOfflineChampionshipColliders();
+					TurnOnOnlineTournamentColliders();
 				}
 			}
 
@@ -528,7 +528,7 @@ public class MainMenuManager : MonoBehaviour
 			{
 				flg_trainingOutDone = true;
 
-				TurnOffGoalkeeperTrainingColliders();
+				TurnOffTrainingColliders();
 				trainingAnimations.SetBool("ePortero_OUT", true);
 			}
 
@@ -543,7 +543,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_offlineOutDone)
 			{
 				flg_offlineOutDone = true;
-				TurnOffShooterTrainingColliders();
+				TurnOffOfflineTournamentColliders();
 				offlineTournamentAnimations.SetBool("eDelantero_OUT", true);
 				offlineTournamentAnimations.SetBool("eFinSemana_OUT", true);
 			}
@@ -559,7 +559,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_finalKickOutDone)
 			{
 				flg_finalKickOutDone = true;
-				TurnOffWeekendChampionshipColliders();
+				TurnOffFinalKickColliders();
 				finalKickAnimations.SetBool("eFinSemana_OUT", true);
 			}
 
@@ -604,10 +604,10 @@ public class MainMenuManager : MonoBehaviour
 				flg_finalKickInDone = true;
 				finalKickAnimations.SetBool("eFinSemana_IN", true);
 
-				TurnOffMainWeekendChampionshipButton();
-				TurnOnMainGoalkeeperTrainingButton();
-				TurnOnMainShooterTrainingButton();
-				TurnOnMainOfflineChampionshipButton();
+				TurnOffMainFinalKickButton();
+				TurnOnMainTrainingButton();
+				TurnOnMainOfflineTournamentButton();
+				TurnOnMainOnlineTournamentButton();
 			}
 
 			// Espera a que la animación concluya para activar los colliders de este panel
@@ -618,7 +618,7 @@ public class MainMenuManager : MonoBehaviour
 				if (finalKickAnimations.GetCurrentAnimatorStateInfo(0).IsName("PanelOpcionesTorneoFinSemana_Idle_2"))
 				{
 					flg_finalKickInAnimDone = true;
-					TurnOnWeekendChampionshipColliders();
+					TurnOnFinalKickColliders();
 				}
 			}
 
@@ -634,7 +634,7 @@ public class MainMenuManager : MonoBehaviour
 			{
 				flg_trainingOutDone = true;
 
-				TurnOffGoalkeeperTrainingColliders();
+				TurnOffTrainingColliders();
 				trainingAnimations.SetBool("ePortero_OUT", true);
 			}
 
@@ -649,7 +649,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_offlineOutDone)
 			{
 				flg_offlineOutDone = true;
-				TurnOffShooterTrainingColliders();
+				TurnOffOfflineTournamentColliders();
 				offlineTournamentAnimations.SetBool("eDelantero_OUT", true);
 				offlineTournamentAnimations.SetBool("eFinSemana_OUT", true);
 			}
@@ -665,7 +665,7 @@ public class MainMenuManager : MonoBehaviour
 			if (!flg_onlineOutDone)
 			{
 				flg_onlineOutDone = true;
-				TurnOffOfflineChampionshipColliders();
+				TurnOffOnlineTournamentColliders();
 				onlineTournamentAnimations.SetBool("eCampeonato_OUT", true);
 			}
 			break;
@@ -699,7 +699,7 @@ public class MainMenuManager : MonoBehaviour
 	}
 
 	// Turn on/off each collider on Main Menu
-	void TurnOffMainGoalkeeperTrainingButton()
+	void TurnOffMainTrainingButton()
 	{
 		if (mainMBttnCollider_Training.enabled)
 		{
@@ -707,7 +707,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnMainGoalkeeperTrainingButton()
+	void TurnOnMainTrainingButton()
 	{
 		if (!mainMBttnCollider_Training.enabled)
 		{
@@ -715,7 +715,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOffMainShooterTrainingButton()
+	void TurnOffMainOfflineTournamentButton()
 	{
 		if (mainMBttnCollider_OfflineTournament.enabled)
 		{
@@ -723,7 +723,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnMainShooterTrainingButton()
+	void TurnOnMainOfflineTournamentButton()
 	{
 		if (!mainMBttnCollider_OfflineTournament.enabled)
 		{
@@ -731,7 +731,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOffMainOfflineChampionshipButton()
+	void TurnOffMainOnlineTournamentButton()
 	{
 		if (mainMBttnCollider_OnlineTournament.enabled)
 		{
@@ -739,7 +739,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnMainOfflineChampionshipButton()
+	void TurnOnMainOnlineTournamentButton()
 	{
 		if (!mainMBttnCollider_OnlineTournament.enabled)
 		{
@@ -747,7 +747,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOffMainWeekendChampionshipButton()
+	void TurnOffMainFinalKickButton()
 	{
 		if (mainMBttnCollider_FinalKick.enabled)
 		{
@@ -755,7 +755,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnMainWeekendChampionshipButton()
+	void TurnOnMainFinalKickButton()
 	{
 		if (!mainMBttnCollider_FinalKick.enabled)
 		{
@@ -764,8 +764,8 @@ public class MainMenuManager : MonoBehaviour
 	}
 
 
-	// Turn on/off each collider on Goalkeeper Training Menu
-	void TurnOffGoalkeeperTrainingColliders()
+	// Turn on/off each collider on Training Menu
+	void TurnOffTrainingColliders()
 	{
 		if (trainingBttnCollider_Goalkeeper.enabled)
 		{
@@ -785,7 +785,7 @@ public class MainMenuManager : MonoBehaviour
 
 	}
 
-	void TurnOnGoalkeeperTrainingColliders()
+	void TurnOnTrainingColliders()
 	{
 		if (!trainingBttnCollider_Goalkeeper.enabled)
 		{
@@ -804,8 +804,8 @@ public class MainMenuManager : MonoBehaviour
 	}
 
 
-	// Turn on/off each collider on Shooter Training Menu
-	void TurnOffShooterTrainingColliders()
+	// Turn on/off each collider on Offline Tournament Menu
+	void TurnOffOfflineTournamentColliders()
 	{
 		if (offlineTournamentBttnCollider_Penalty.enabled)
 		{
@@ -818,7 +818,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnShooterTrainingColliders()
+	void TurnOnOfflineTournamentColliders()
 	{
 		if (!offlineTournamentBttnCollider_Penalty.enabled)
 		{
@@ -832,8 +832,8 @@ public class MainMenuManager : MonoBehaviour
 	}
 
 
-	// Turn on/off each collider on Offline Championship
-	void TurnOffOfflineChampionshipColliders()
+	// Turn on/off each collider on Online Tournament Menu
+	void TurnOffOnlineTournamentColliders()
 	{
 		if (onlineTournamentBttnCollider_Penalty.enabled)
 		{
@@ -846,7 +846,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnOfflineChampionshipColliders()
+	void TurnOnOnlineTournamentColliders()
 	{
 		if (!onlineTournamentBttnCollider_Penalty.enabled)
 		{
@@ -860,8 +860,8 @@ public class MainMenuManager : MonoBehaviour
 	}
 
 
-	// Turn on/off each collider on Weekend Championship
-	void TurnOffWeekendChampionshipColliders()
+	// Turn on/off each collider on Final Kick Menu
+	void TurnOffFinalKickColliders()
 	{
 		if (finalKickFullEditionCollider.enabled)
 		{
@@ -879,7 +879,7 @@ public class MainMenuManager : MonoBehaviour
 		}
 	}
 
-	void TurnOnWeekendChampionshipColliders()
+	void TurnOnFinalKickColliders()
 	{
 		if (!finalKickFullEditionCollider.enabled)
 		{
