@@ -238,7 +238,7 @@ public class PorteroManager : MonoBehaviour
     /// True arms a single kick. Chute sets it, and Shoot_FK clears it as its first statement, so
     /// FixedUpdate starts only one Shoot_FK per kick even though aplicarFuerzasChute stays true.
     /// </summary>
-    bool                            chutePendiente                      = true;
+    bool                            lanzamientoPendiente                = true;
     bool                            addEffectForce                      = false;
     float                           fuerza                              = 0;
     //---------------------------------------------------------------------------------------
@@ -506,10 +506,10 @@ public class PorteroManager : MonoBehaviour
             ClothCollision.position = Vector3.zero;
         if (aplicarFuerzasChute)
         {
-            if (chutePendiente)
+            if (lanzamientoPendiente)
             {               // Aplicar chute
-                // Runs once per kick because Shoot_FK clears chutePendiente before anything else. The ball
-                // stays kinematic until this call.
+                // Runs once per kick because Shoot_FK clears lanzamientoPendiente before anything
+                // else. The ball stays kinematic until this call.
                 StartCoroutine(Shoot_FK(v_DireccionChute, multiplicadorFChute, v_CorreccionChute));
             }
 
@@ -663,7 +663,7 @@ public class PorteroManager : MonoBehaviour
         rabonaShotTime = 1.1333f;
         panenkaShotTime = 1.1f;
         numeroDeJugadoresEnLaBarrera = 0;
-        chutePendiente = true;
+        lanzamientoPendiente = true;
         addEffectForce = false;
         fuerza = 0;
         ultimoChuteID = -1;
@@ -1186,7 +1186,7 @@ public class PorteroManager : MonoBehaviour
     IEnumerator Chute( GameObject instancia, float tiempoEsperaChute , float fuerza)
 	{
         chuteIniciado = true;
-        chutePendiente = true;
+        lanzamientoPendiente = true;
 
         yield return new WaitForSeconds(tiempoEntreRondas);
 
@@ -1413,7 +1413,7 @@ public class PorteroManager : MonoBehaviour
     /// </summary>
     IEnumerator Shoot_FK(Vector3 direction, float initSpeed, Vector3 newEffectForce)
     {
-        chutePendiente = false;
+        lanzamientoPendiente = false;
         pelotaInstancia.GetComponent<Rigidbody>().useGravity = true;
         pelotaInstancia.GetComponent<Rigidbody>().isKinematic = false;
 
