@@ -12,7 +12,7 @@ public class BarreraManager : MonoBehaviour
 	public GameObject[] jugadores;
 
 	/// <summary>Look id that means no hair.</summary>
-	const int LOOK_CALVO = 9;
+	public const int LOOK_CALVO = 9;
 
 	void Awake()
 	{

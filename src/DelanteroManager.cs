@@ -912,7 +912,7 @@ public class DelanteroManager : MonoBehaviour {
             int playerId = TournamentManager.instance.datosTorneoActual.matches[TorneoManager.partido].players[0].playerLookId;    
 
             // for bald man
-            if(playerId != 9){
+            if(playerId != BarreraManager.LOOK_CALVO){
                 instanciaPortero.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2/Bip001 Neck/Bip001 Head/Bip001 HeadNub").gameObject.GetComponent<HairController>().CambiarPelo(playerId);
             }
             // to put bald man

@@ -11,7 +11,7 @@ public class PelotaLanzadaDelantero : MonoBehaviour {
 	const int NUMERO_CAPA_ZONAGOL = 11;
 	const int NUMERO_CAPA_PALOS = 12;
 	const int NUMERO_CAPA_PORTERO = 13;
-	const int NUMERO_CAPA_RED = 14;
+	public const int NUMERO_CAPA_RED = 14;
 	const int  NUMERO_CAPA_FUERA= 15;
 	const int  NUMERO_CAPA_DIANA = 16;
 	const int  NUMERO_CAPA_BARRERA = 19;

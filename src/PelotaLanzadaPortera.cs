@@ -41,8 +41,8 @@ public class PelotaLanzadaPortera : MonoBehaviour{
 		
 		PorteroManager.instance.aplicarFuerzasChute = false;//Para evitar que la bola vuelva a rebotar de la pared
 
-		// Layer 14 is the net layer used by the striker ball; the flag is set only once.
-		if (other.gameObject.layer == 14 && !deboCalcularColision) {
+		// The net layer is the one the striker ball uses; the flag is set only once.
+		if (other.gameObject.layer == PelotaLanzadaDelantero.NUMERO_CAPA_RED && !deboCalcularColision) {
 			deboCalcularColision = true;
 		}
 
