@@ -582,7 +582,8 @@ public class PorteroManager : MonoBehaviour
         if (modoJuego == GameManager.ESceneType.Gkppr_Penalty || modoJuego == GameManager.ESceneType.Gkppr_Freekicks)
         {
             int hairID = TournamentManager.instance.datosTorneoActual.matches[TorneoManager.partido].players[TorneoManager.jugador].playerLookId;
-            // A playerLookId of LOOK_CALVO means no hair; every other value is passed on as a hair style id.
+            // A playerLookId of LOOK_CALVO means no hair; every other value is passed on as a hair
+            // style id.
             if (hairID != BarreraManager.LOOK_CALVO)
             {
                 Jugador.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2/Bip001 Neck/Bip001 Head/Bip001 HeadNub").GetComponent<HairController>().CambiarPelo(hairID);
